@@ -1,0 +1,155 @@
+namespace CourierPluginSoedReport
+{
+    using MelveLin.transport;
+    using MelveLin.util;
+    using Courier.NET.DB;
+    using Courier.NET.engine;
+    using CourierPluginNalogPFR.standard_plugins.nalog534;
+    using System;
+    using System.Collections;
+    using System.Xml;
+
+    [CourierDocPlugin]
+    public class SoedRepRequestIncomingPlugin : ExchangeIncomingDocPlugin534
+    {
+        /// <summary>
+        /// Only the first document of an incoming package is taken as the main one; the flag is per
+        /// instance and never reset.
+        /// </summary>
+        private bool isIncomingMainDoc = true;
+
+        protected override void init()
+        {
+            base.init();
+            base.docType = "SOEDREPORT";
+            base.code = "333_1";
+            base.transactionType = "ЗапросОтчета";
+            base.transactionTypeCode = "1";
+            base.mainDocType = "отчет";
+            base.mainDocContentType = "xml";
+            base.docTypeCodes[base.transactionType] = "333";
+            base.docTypeCodes[base.mainDocType] = "333";
+            base.exchangeType = "ЗапросОтчетаСОЭД";
+            base.exchangeTypeCode = "333";
+            // No confirmation is sent back for an incoming report request.
+            this.isConfirmationNeeded = false;
+        }
+
+        protected override bool isOrigDocNeeded(UniFormatContainer container)
+        {
+            // An original document is always required, so the reply state can be recorded on it.
+            return true;
+        }
+
+        protected override void checkPackageDescription(UniFormatContainer container)
+        {
+        }
+
+        protected override void checkPackageDescriptionXml()
+        {
+        }
+
+        protected override void processMainDoc(UniFormDocument uniDoc)
+        {
+            base.processMainDoc(uniDoc);
+            // The incoming content is merged into the stored document: every child of
+            // Сообщение/Документ is copied over, then an emptied Отчет element keeps only its
+            // датаОтчета attribute.
+            XmlDocument document = XmlUtil.loadFromBytes(uniDoc.DocContent);
+            XmlDocument document2 = new XmlDocument();
+            document2.LoadXml(base.document.getDocContentXML());
+            XmlNode node = document2.SelectSingleNode("Сообщение/Документ");
+            IEnumerator enumerator = document.SelectSingleNode("Сообщение/Документ").GetEnumerator();
+            try
+            {
+                while (enumerator.MoveNext())
+                {
+                    XmlNode newChild = (XmlNode) enumerator.Current;
+                    node.AppendChild(document2.ImportNode(newChild, true));
+                }
+            }
+            finally
+            {
+                IDisposable disposable = enumerator as IDisposable;
+                if (disposable != null)
+                {
+                    disposable.Dispose();
+                }
+            }
+            XmlNode node3 = document.SelectSingleNode("Сообщение/Отчет");
+            // The attribute is saved before RemoveAll, because RemoveAll also drops the
+            // attributes.
+            XmlAttribute attribute = node3.Attributes["датаОтчета"];
+            node3.RemoveAll();
+            node3.Attributes.Append(attribute);
+            document2.SelectSingleNode("Сообщение").AppendChild(document2.ImportNode(node3, true));
+            base.document.updateDocContentXML(document2);
+            string innerText = "";
+            try
+            {
+                // Any failure here, such as no Инфо element or no Код attribute, is reported as a
+                // missing report type.
+                innerText = document.GetElementsByTagName("Инфо")[0].Attributes["Код"].Value;
+            }
+            catch
+            {
+                throw new Exception("Не удалось определить тип отчета. Отсутствует атрибут Код!");
+            }
+            // Only report codes listed by CreateSoedRepReqPlugin are accepted; any other code
+            // stops the processing.
+            if (!CreateSoedRepReqPlugin.ReportsList.Contains(innerText))
+            {
+                throw new Exception("Неизвестный тип отчета " + innerText);
+            }
+            base.document.Code = innerText;
+        }
+
+        protected override bool isMainDoc(UniFormDocument uniDoc)
+        {
+            if (this.isIncomingMainDoc)
+            {
+                this.isIncomingMainDoc = false;
+                return true;
+            }
+            return false;
+        }
+
+        protected override void parseMainDocument()
+        {
+        }
+
+        protected override void updateOriginalDocState()
+        {
+            if (base.originalDocument != null)
+            {
+                // Only the code "уведомлениеОбОшибке" marks the reply as an error; every other
+                // code sets the original document to ACCEPTED.
+                if (base.document.Code.Equals("уведомлениеОбОшибке"))
+                {
+                    this.isMsgPositive = false;
+                    base.originalDocument.extState = "ERROR";
+                }
+                else
+                {
+                    base.originalDocument.extState = "ACCEPTED";
+                }
+                // The history entry is INFO or WARN depending on isMsgPositive, and it links to
+                // the reply by its id.
+                base.originalDocument.addDocHistoryItem(this.isMsgPositive ? "INFO" : "WARN", "MAIL", "Получено ответное сообщение: " + base.document.description, new int?(base.document.Id));
+                base.originalDocument.update();
+            }
+        }
+
+        public override bool processIncoming(UniFormatContainer container)
+        {
+            if (!base.processIncoming(container))
+            {
+                return false;
+            }
+            // The document is saved again only after base processing succeeds, so the merged
+            // content and the Code set in processMainDoc are stored.
+            base.document.update();
+            return true;
+        }
+    }
+}
