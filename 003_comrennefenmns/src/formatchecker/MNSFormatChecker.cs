@@ -186,6 +186,7 @@ namespace com.rennefen.mns.formatchecker
             // The digest is taken from the delegate. On the early returns above, the digest from
             // the previous run stays in place.
             this.digest = delegateChecker.getFileDigest();
+            this.fileHeaderInfo = delegateChecker.fileHeaderInfo;
             return log;
         }
 

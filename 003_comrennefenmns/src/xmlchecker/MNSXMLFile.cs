@@ -405,8 +405,8 @@ namespace com.rennefen.mns.xmlchecker
                 // against the allowed codes below.
                 if (!String.instancehelper_equals(s, "50"))
                 {
-                    int periodStart = MNSPeriodHelper.getPeriodStart(dh.getPeriodNum(), dh.getPeriodType(), intThisYear);
-                    int periodEnd = MNSPeriodHelper.getPeriodEnd(dh.getPeriodNum(), dh.getPeriodType(), intThisYear);
+                    Date periodStart = MNSPeriodHelper.getPeriodStart(dh.getPeriodNum(), dh.getPeriodType(), intThisYear);
+                    Date periodEnd = MNSPeriodHelper.getPeriodEnd(dh.getPeriodNum(), dh.getPeriodType(), intThisYear);
                     GenericMNSFormChecker.checkFormatPeriodCommon(periodStart, periodEnd, docSchema, this.mnsFormatCache);
                 }
                 if (!docSchema.isPeriodAllowed(s))

@@ -1,0 +1,7 @@
+namespace com.rennefen.mns.formatchecker.intf
+{
+    /// <summary>Чекер файла определенной версии формата.</summary>
+    public interface IMNSBasicFormatChecker
+    {
+    }
+}
