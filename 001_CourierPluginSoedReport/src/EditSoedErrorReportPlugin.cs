@@ -1,6 +1,5 @@
 using Courier.NET.DB;
 using System.Xml;
-using MelveLin.file;
 using MelveLin.util;
 using MelveLin.GUI;
 using System.Xml.Xsl;

@@ -31,7 +31,7 @@ namespace CourierPluginSoedReport
                 XmlDocument viewContent;
                 bool flag;
                 form.Text = "Просмотр документа " + base.document.filename + " " + base.document.description;
-                viewContent = this.getViewContent();
+                viewContent = this.ParseXML(this.getViewContent());
                 // The transform is run with the document's view XML and, on success, the page is
                 // shown from tmp/view.htm under the startup folder.
                 flag = XsltDocTransformer.transformDocument(viewContent.InnerXml, base.document, false);

@@ -1,11 +1,9 @@
 using Courier.NET.engine;
 using MelveLin.engine;
 using System.Windows.Forms;
-using Comita.CommonControls;
 using Courier.NET;
 using CourierPluginNalogPFR;
 using System.Xml;
-using Comita.Xml;
 
 namespace CourierPluginSoedReport
 {

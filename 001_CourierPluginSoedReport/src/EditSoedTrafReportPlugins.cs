@@ -2,11 +2,9 @@ using System;
 using Courier.NET.engine;
 using MelveLin.engine;
 using System.Windows.Forms;
-using Comita.CommonControls;
 using Courier.NET;
 using CourierPluginNalogPFR;
 using System.Xml;
-using Comita.Xml;
 using Courier.NET.VisualComponents;
 namespace CourierPluginSoedReport
 {

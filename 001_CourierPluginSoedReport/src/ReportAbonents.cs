@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using Courier.NET.VisualComponents;
 using Courier.NET.DB;
-using MelveLin.exceptions;
-using Courier.VisualComponents;
 using MelveLin.util;
 using MelveLin.engine;
 using System.Drawing;

@@ -2,8 +2,6 @@ using System.Windows.Forms;
 using Courier.NET.VisualComponents;
 using System.Xml;
 using Courier.NET.DB;
-using MelveLin.exceptions;
-using Courier.VisualComponents;
 using MelveLin.util;
 using MelveLin.engine;
 using System.Drawing;

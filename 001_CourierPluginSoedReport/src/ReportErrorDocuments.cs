@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using MelveLin.DB;
 using MelveLin.GUI;
 using Courier.NET.VisualComponents;
 using Courier.NET.engine;

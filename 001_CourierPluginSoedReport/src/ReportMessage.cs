@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using MelveLin.DB;
 using MelveLin.GUI;
 using Courier.NET.VisualComponents;
 using Courier.NET.engine;

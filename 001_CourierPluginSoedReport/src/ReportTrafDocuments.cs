@@ -8,7 +8,6 @@ using Courier.NET.GUI;
 using MelveLin.engine;
 using MelveLin.GUI;
 using MelveLin.util;
-using CourierPluginNalogPFR.soed;
 
 namespace CourierPluginSoedReport {
     public partial class ReportTrafDocuments : DefaultSoedReportForm {

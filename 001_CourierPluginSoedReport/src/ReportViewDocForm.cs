@@ -8,7 +8,6 @@ using MelveLin.GUI;
 using Courier.NET.VisualComponents;
 using System.Xml;
 using System.IO;
-using MelveLin.GUI.FormsParts;
 
 namespace CourierPluginSoedReport
 {
@@ -37,8 +36,8 @@ namespace CourierPluginSoedReport
         private void exportBtn_Click(Object sender, EventArgs e)
         {
             CourierDocument doc = GenericArmGUI.getInstance().getSelectedDocument() as CourierDocument;
-            // The content is decoded with the system default code page before XML parsing.
-            string strDocContent = Encoding.Default.GetString(doc.getDocContent());
+            // The content is decoded as Windows-1251, the code page the documents are kept in, before XML parsing.
+            string strDocContent = Encoding.GetEncoding(1251).GetString(doc.getDocContent());
 
             XmlDocument docReport = new XmlDocument();
             docReport.LoadXml(strDocContent);

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Courier.NET.document;
 using Courier.NET;
 using Courier.NET.VisualComponents;
 using MelveLin.engine;

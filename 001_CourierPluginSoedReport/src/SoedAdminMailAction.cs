@@ -1,6 +1,5 @@
 using System;
 using MelveLin.engine;
-using Courier.NET.native_actions;
 using CourierPluginNalogPFR.standard_plugins.nalog534;
 using MelveLin.transport;
 using Courier.NET.DB;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Courier.NET.DB;
 using Courier.NET.engine;
 using CourierPluginNalogPFR.standard_plugins.nalog534;
-using MelveLin.exceptions;
 
 namespace CourierPluginSoedReport
 {

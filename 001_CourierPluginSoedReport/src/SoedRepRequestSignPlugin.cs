@@ -1,5 +1,4 @@
 using Courier.NET.engine;
-using Comita.Xml;
 using System.Windows.Forms;
 
 namespace CourierPluginSoedReport

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using MelveLin.utils;
+using MelveLin.util;
 using System.IO;
 using Microsoft.Win32;
 

@@ -106,7 +106,7 @@ namespace CourierPluginMaintaince
 
         private string getCertDescription(X509Certificate2 cert)
         {
-            Dictionary<string, string> pSubj = ASN1Parser.parse(cert.Subject);
+            Dictionary<string, string> pSubj = LANLENOR.ASN1Parser.parse(cert.Subject);
             try
             {
                 // The indexer throws when the subject has no CN, and the catch then falls back to
@@ -224,8 +224,8 @@ namespace CourierPluginMaintaince
             }
             // Both flags must be set before Close, because OnClosing reads them to decide whether
             // to save.
-            DialogResult = DialogResult.OK;
             normalClose = true;
+            DialogResult = DialogResult.OK;
             Close();
         }
 
@@ -233,8 +233,8 @@ namespace CourierPluginMaintaince
         {
             // normalClose suppresses the save prompt, and DialogResult.Cancel makes OnClosing skip
             // writing.
-            DialogResult = DialogResult.Cancel;
             normalClose = true;
+            DialogResult = DialogResult.Cancel;
             Close();
         }
 
@@ -292,7 +292,7 @@ namespace CourierPluginMaintaince
             X509Certificate2 pcert = scf.showSelectSingleDialog(StoreName.AddressBook, StoreLocation.CurrentUser);
             if (pcert != null)
             {
-                Dictionary<string, string> d = ASN1Parser.parse(pcert.Subject);
+                Dictionary<string, string> d = LANLENOR.ASN1Parser.parse(pcert.Subject);
                 tb.Text = getCertDescription(pcert);
                 tb.Tag = pcert;
             }

@@ -288,7 +288,7 @@ namespace CourierPluginMaintaince
         /// header. A key that appears twice throws, and only the text between the first and second
         /// "=" is kept as the value.
         /// </summary>
-        private Dictionary<string, string> ReadBlockFromConfig(string path, string blockName)
+        internal static Dictionary<string, string> ReadBlockFromConfig(string path, string blockName)
         {
             char ds = Path.DirectorySeparatorChar;
             string[] lines = File.ReadAllLines(path,Encoding.GetEncoding(1251));
