@@ -136,7 +136,7 @@ namespace Tests.Maint
             List<string> msgs = new List<string>(), rows = new List<string>();
             MaintHost.Run(new[] { "form", "ImportDocs" },
                 MaintHost.Answer("OK", msgs),
-                MaintHost.OpenFile(RegistrationTests.OldProgram()),
+                MaintHost.PickFile(RegistrationTests.OldProgram()),
                 f =>
                 {
                     foreach (DataGridViewRow r in MaintHost.Ctl<DataGridView>(f, "accountDG").Rows) rows.Add(r.Cells[1].Value + "|" + r.Cells[2].Value);

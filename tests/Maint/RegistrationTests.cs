@@ -37,7 +37,7 @@ namespace Tests.Maint
             string card = null;
             MaintHost.Run(new[] { "action", "ParseRegistrationPlugin", "armnp" },
                 MaintHost.Answer("OK", msgs),
-                MaintHost.OpenFile(OldProgram()),
+                MaintHost.PickFile(OldProgram()),
                 f =>
                 {
                     rows = Grid(f, "accountDG");
@@ -66,7 +66,7 @@ namespace Tests.Maint
             List<string> msgs = new List<string>();
             MaintHost.Run(new[] { "action", "ParseRegistrationPlugin", "armnp" },
                 MaintHost.Answer("OK", msgs),
-                MaintHost.OpenFile(OldProgram()),
+                MaintHost.PickFile(OldProgram()),
                 f => { MaintHost.Ctl<DataGridView>(f, "accountDG").ClearSelection(); MaintHost.Click(f, "saveDataBtn"); f.Close(); },
                 MaintHost.Answer("OK", msgs));
             Assert.Contains("Нет профиля:Вы не выбрали ни одного профиля из списка!", msgs);
@@ -96,7 +96,7 @@ namespace Tests.Maint
             MaintHost.Reset();
             string reg = RulesTests.WriteCp1251("reg.txt", "087-001-000001;ООО Ромашка;buh@romashka.ru\r\n\r\nno fields\r\n087-001-000002;ИП Петров\r\n");
             List<string> rows = null, msgs = new List<string>();
-            MaintHost.Run(new[] { "action", "ParseRegistrationPlugin", "pfrreg" }, MaintHost.OpenFile(reg),
+            MaintHost.Run(new[] { "action", "ParseRegistrationPlugin", "pfrreg" }, MaintHost.PickFile(reg),
                 f => { rows = Grid(f, "abonentDG"); MaintHost.Click(f, "saveDataBtn"); }, MaintHost.Answer("OK", msgs));
             Assert.Equal(new[] { "ООО Ромашка|buh@romashka.ru", "ИП Петров|" }, rows);
             Assert.Contains("Сообщение:Импортировано абонентов: 2", msgs);

@@ -7,17 +7,14 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using Courier.NET.DB;
-using Courier.NET.engine;
-using MelveLin.GUI;
 using MelveLin.transport;
 using MelveLin.util;
 
 namespace Tests.Soed
 {
     /// <summary>Runs CourierHost commands on a store with a local administrator and two СОЭД abonents; answers the windows in order.</summary>
-    static class SoedHost
+    class SoedHost : CourierHostDriver
     {
-        public static string Dir { get { return AppDomain.CurrentDomain.BaseDirectory; } }
         public static int Admin, Soed1, Soed2;
 
         public static readonly Action<Form> Close = f => f.Close();
@@ -25,9 +22,7 @@ namespace Tests.Soed
 
         public static void Reset(string localType = "Администратор", int rights = 1)
         {
-            File.Delete(Path.Combine(Dir, "courier6.sdf"));
-            foreach (string d in new[] { "inbox", "outbox", "filestore", "tmp" })
-                if (Directory.Exists(Path.Combine(Dir, d))) Directory.Delete(Path.Combine(Dir, d), true);
+            DeleteStore("inbox", "outbox", "filestore", "tmp");
             With(e =>
             {
                 Admin = AddAbonent(e, "Администратор СОЭД", "0000", "admin@local.test", localType, true);
@@ -37,20 +32,6 @@ namespace Tests.Soed
                 e.User.update();
                 return 0;
             });
-        }
-
-        static int AddAbonent(CourierEngine e, string name, string code, string email, string type, bool local)
-        {
-            CourierAbonent abn = new CourierAbonent(e.getDBConnection()) { Name = name, code = code, email = email, type = type, isLocal = local };
-            abn.insert();
-            return abn.Id;
-        }
-
-        public static T With<T>(Func<CourierEngine, T> f)
-        {
-            CourierEngine engine = new CourierEngine();
-            try { return f(engine); }
-            finally { engine.close(); }
         }
 
         public static CourierDocument Doc(int id) { return With(e => AGenericDBRecord.get<CourierDocument>("DOC_ID=@param1", id)); }
@@ -93,40 +74,13 @@ namespace Tests.Soed
             });
         }
 
-        /// <summary>
-        /// Runs one command. Each answer gets the next window that comes on top (a form shown again counts anew);
-        /// a window with no answer left fails the run. Returns what the host printed.
-        /// </summary>
-        public static string Run(string command, params Action<Form>[] answers)
-        {
-            Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
-            HashSet<Form> answered = new HashSet<Form>();
-            List<string> extra = new List<string>();
-            EventHandler idle = (s, e) =>
-            {
-                Form top = Application.OpenForms.Count > 0 ? Application.OpenForms[Application.OpenForms.Count - 1] : null;
-                if (top == null || top is GenericArmGUI || !top.Visible || !answered.Add(top)) return;
-                top.VisibleChanged += (s2, e2) => { if (!top.Visible) answered.Remove(top); };
-                if (queue.Count > 0) top.BeginInvoke(queue.Dequeue(), top);
-                else { extra.Add(top.Text); top.BeginInvoke(Close, top); }
-            };
-            Application.Idle += idle;
-            StringWriter output = new StringWriter();
-            try { CourierHost.Program.Run(command.Split(' '), output); }
-            finally { Application.Idle -= idle; }
-            if (queue.Count > 0 || extra.Count > 0)
-                throw new Exception(queue.Count + " windows did not come, unexpected: " + string.Join(", ", extra) + "; output: " + output);
-            return output.ToString();
-        }
+        /// <summary>Runs one command, its words split at spaces.</summary>
+        public static string Run(string command, params Action<Form>[] answers) { return Run(command.Split(' '), answers); }
 
         public static int LastId(string output)
         {
             return int.Parse(output.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Last());
         }
-
-        public static T Ctl<T>(Form f, string name) where T : Control { return (T)f.Controls.Find(name, true)[0]; }
-
-        public static void Click(Form f, string name) { Ctl<Button>(f, name).PerformClick(); }
 
         public static void Select(Form f, string combo, string value)
         {
@@ -135,28 +89,6 @@ namespace Tests.Soed
         }
 
         public static string Selected(Form f, string combo) { return ((TextAndValueItem)Ctl<ComboBox>(f, combo).SelectedItem).value; }
-
-        /// <summary>Answers Mono's file dialog with the given file.</summary>
-        public static Action<Form> SaveAs(string file)
-        {
-            return f =>
-            {
-                foreach (ComboBox c in All<ComboBox>(f))
-                    if (c.DropDownStyle == ComboBoxStyle.DropDown) c.Text = file;
-                ((Button)f.AcceptButton).PerformClick();
-            };
-        }
-
-        public static List<T> All<T>(Control parent) where T : Control
-        {
-            List<T> res = new List<T>();
-            foreach (Control c in parent.Controls)
-            {
-                if (c is T) res.Add((T)c);
-                res.AddRange(All<T>(c));
-            }
-            return res;
-        }
 
         /// <summary>Creates and sends a request of code, then receives a reply (report code, rows) to it from СОЭД Центр; returns the outputs.</summary>
         public static string Reply(string code, string replyCode, string rows, out int requestId, params Action<Form>[] answers)

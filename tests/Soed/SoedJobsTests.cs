@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Xml;
 using CourierPluginSoedReport;
 using Xunit;
+using static Tests.CourierHostDriver;
 using static Tests.Soed.SoedHost;
 
 namespace Tests.Soed
@@ -195,7 +196,7 @@ namespace Tests.Soed
             Reply("ABN", "ABN", "<row A=\"1\" B=\"Иванов\"/><row A=\"2\" B=\"Петров\"/>", out request);
             string csv = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
             Action<Form> export = f => { All<ToolStrip>(f).SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Text == "Экспорт в csv").PerformClick(); f.Close(); };
-            Run("view " + ReportId(), export, SaveAs(csv));
+            Run("view " + ReportId(), export, PickFile(csv));
             Assert.Equal("A;B\r\n1;Иванов\r\n2;Петров\r\n", File.ReadAllText(csv, Encoding.GetEncoding(1251)));
             Assert.Contains("Отчет пуст. Данные не могут быть выгружены", Run("view " + request, export, Close));
         }
