@@ -1,4 +1,4 @@
-// Stand-in for the host's Courier.NET.DB: abonent, document and user records kept in the SQLite file courier.db.
+// Stand-in for the host's Courier.NET.DB: abonent, document and user records kept in the SQLite file courier6.sdf.
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
