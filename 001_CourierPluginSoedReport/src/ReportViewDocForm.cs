@@ -36,7 +36,7 @@ namespace CourierPluginSoedReport
         private void exportBtn_Click(Object sender, EventArgs e)
         {
             CourierDocument doc = GenericArmGUI.getInstance().getSelectedDocument() as CourierDocument;
-            // The content is decoded as Windows-1251, the code page the documents are kept in, before XML parsing.
+            // The content is decoded as Windows-1251 before XML parsing.
             string strDocContent = Encoding.GetEncoding(1251).GetString(doc.getDocContent());
 
             XmlDocument docReport = new XmlDocument();

@@ -34,10 +34,7 @@ namespace CourierPluginMaintaince
             resultLbl.ForeColor = SystemColors.ControlText;
             try
             {
-                DbConnection conn = engine.getDBConnection();
-                if (conn.State == ConnectionState.Closed)
-                    conn.Open();
-                using (DbCommand cmd = conn.CreateCommand())
+                using (DbCommand cmd = engine.getDBConnection().CreateCommand())
                 {
                     cmd.CommandText = sqlTextBox.Text;
                     using (DbDataReader r = cmd.ExecuteReader())

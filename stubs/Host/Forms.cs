@@ -1,7 +1,6 @@
 // Stand-in for the host's forms and visual components (Courier.NET, .GUI, .VisualComponents, .Properties): main window, viewers, editors, XSLT view.
 using System;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
@@ -62,7 +61,7 @@ namespace Courier.NET.VisualComponents
         public bool Required { get; set; }
     }
 
-    /// <summary>List view drawn with alternating row colours and a gradient for the selected row.</summary>
+    /// <summary>The host's owner-drawn list view; here every part is drawn the default way (the colours are kept only).</summary>
     public class RennefenListView : ListView
     {
         public Color EvenBackColor { get; set; }
@@ -71,25 +70,8 @@ namespace Courier.NET.VisualComponents
         public Color SelectedItemColor2 { get; set; }
 
         protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e) { e.DrawDefault = true; }
-
-        protected override void OnDrawItem(DrawListViewItemEventArgs e) { e.DrawDefault = View != View.Details; }
-
-        protected override void OnDrawSubItem(DrawListViewSubItemEventArgs e)
-        {
-            if (e.Item.Selected)
-                using (Brush b = new LinearGradientBrush(e.Item.Bounds, SelectedItemColor1, SelectedItemColor2, LinearGradientMode.Vertical))
-                    e.Graphics.FillRectangle(b, e.Bounds);
-            else
-                using (Brush b = new SolidBrush(e.ItemIndex % 2 == 0 ? EvenBackColor : OddBackColor))
-                    e.Graphics.FillRectangle(b, e.Bounds);
-            Rectangle r = e.Bounds;
-            if (e.ColumnIndex == 0 && SmallImageList != null && e.Item.ImageIndex >= 0)
-            {
-                e.Graphics.DrawImage(SmallImageList.Images[e.Item.ImageIndex], r.X + 2, r.Y);
-                r.X += 20;
-            }
-            TextRenderer.DrawText(e.Graphics, e.SubItem.Text, Font, r, ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
-        }
+        protected override void OnDrawItem(DrawListViewItemEventArgs e) { e.DrawDefault = true; }
+        protected override void OnDrawSubItem(DrawListViewSubItemEventArgs e) { e.DrawDefault = true; }
     }
 }
 

@@ -146,7 +146,7 @@ namespace MelveLin.util
 
     public static class XmlUtil
     {
-        /// <summary>Loads XML bytes in the encoding their declaration names (Windows-1251 when it names none).</summary>
+        /// <summary>Loads XML bytes in the encoding their declaration names.</summary>
         public static XmlDocument loadFromBytes(byte[] bytes)
         {
             XmlDocument doc = new XmlDocument();

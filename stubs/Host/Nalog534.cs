@@ -35,7 +35,7 @@ namespace CourierPluginNalogPFR.standard_plugins.nalog534
 
         public virtual string generateAttachmentName(CourierDocument doc)
         {
-            return "FNS_" + getAbonentIdentifier(doc.getSender()) + "_" + getAbonentIdentifier(doc.getRecipient()) + "_" + doc.GUID + "_" + exchangeTypeCode + "_" + transactionTypeCode + "_01.zip";
+            return doc.GUID + ".zip";
         }
 
         protected string getAbonentIdentifier(CourierAbonent abn)

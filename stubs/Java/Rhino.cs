@@ -20,10 +20,9 @@ namespace org.mozilla.javascript
         object exec(Context cx, Scriptable scope);
     }
 
-    /// <summary>Rhino's host object base: the script sees its jsFunction_x methods as x and its other public methods by their names.</summary>
+    /// <summary>Rhino's host object base: the script sees its jsFunction_x methods as x.</summary>
     public abstract class ScriptableObject : java.lang.Object, Scriptable
     {
-        internal TopScope top;
         readonly Dictionary<string, object> properties = new Dictionary<string, object>();
         ObjectInstance js;
 
@@ -43,21 +42,14 @@ namespace org.mozilla.javascript
         {
             if (js != null && js.Engine == engine) return js;
             js = new ObjectInstance(engine) { Prototype = engine.Object.PrototypeObject, Extensible = true };
-            var methods = GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-                .Where(m => m.DeclaringType.IsSubclassOf(typeof(ScriptableObject)) && !m.IsSpecialName && m.Name != "jsConstructor" && m.Name != "getClassName" && m.Name != "put")
-                .GroupBy(m => m.Name.StartsWith("jsFunction_") ? m.Name.Substring(11) : m.Name);
-            foreach (var g in methods)
-            {
-                MethodInfo[] overloads = g.ToArray();
-                js.FastAddProperty(g.Key, new ClrFunctionInstance(engine, (self, args) => call(engine, overloads, args)), true, false, true);
-            }
+            foreach (MethodInfo m in GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).Where(x => x.Name.StartsWith("jsFunction_")))
+                js.FastAddProperty(m.Name.Substring(11), new ClrFunctionInstance(engine, (self, args) => call(engine, m, args)), true, false, true);
             foreach (var p in properties) js.FastAddProperty(p.Key, Context.toJs(engine, p.Value), true, true, true);
             return js;
         }
 
-        JsValue call(Engine engine, MethodInfo[] overloads, JsValue[] args)
+        JsValue call(Engine engine, MethodInfo m, JsValue[] args)
         {
-            MethodInfo m = overloads.FirstOrDefault(o => o.GetParameters().Length == args.Length) ?? overloads[0];
             ParameterInfo[] ps = m.GetParameters();
             var values = new object[ps.Length];
             for (int i = 0; i < ps.Length; i++)
@@ -87,7 +79,7 @@ namespace org.mozilla.javascript
         public override string getClassName() => "global";
         public override void put(string name, Scriptable start, object value) => engine.SetValue(name, Context.toJs(engine, value));
 
-        internal static TopScope of(Scriptable scope) => scope as TopScope ?? (scope as ScriptableObject)?.top ?? throw new java.lang.IllegalArgumentException("Not a scope made by initStandardObjects");
+        internal static TopScope of(Scriptable scope) => scope as TopScope ?? throw new java.lang.IllegalArgumentException("Not a scope made by initStandardObjects");
     }
 
     /// <summary>Undefined, as Rhino returns it from a script.</summary>
@@ -95,7 +87,6 @@ namespace org.mozilla.javascript
     {
         public static readonly object instance = new Undefined();
         Undefined() { }
-        public override string ToString() => "undefined";
     }
 
     public class RhinoException : java.lang.RuntimeException
@@ -170,7 +161,6 @@ namespace org.mozilla.javascript
             TopScope top = TopScope.of(scope);
             if (!top.classes.TryGetValue(constructorName, out Type type)) throw new EcmaError("ReferenceError: \"" + constructorName + "\" is not defined.");
             var o = (ScriptableObject)Activator.CreateInstance(type, true);
-            o.top = top;
             MethodInfo ctor = type.GetMethod("jsConstructor");
             try { ctor?.Invoke(o, ctor.GetParameters().Length == 0 ? null : args); }
             catch (TargetInvocationException e) { throw new WrappedException(e.InnerException, ""); }

@@ -29,7 +29,6 @@ namespace org.xml.sax
         void startDocument();
         void endDocument();
         void startPrefixMapping(string prefix, string uri);
-        void endPrefixMapping(string prefix);
         void startElement(string uri, string localName, string qName, Attributes atts);
         void endElement(string uri, string localName, string qName);
         void characters(char[] ch, int start, int length);
@@ -106,7 +105,6 @@ namespace org.xml.sax
                 h = vh;
             }
             var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null, CloseInput = false };
-            var prefixes = new Stack<List<string>>();
             try
             {
                 using (reader = XmlReader.Create(input.stream.stream, settings))
@@ -122,25 +120,21 @@ namespace org.xml.sax
                                 break;
                             case XmlNodeType.Element:
                                 atts.Clear();
-                                var declared = new List<string>();
                                 for (bool more = reader.MoveToFirstAttribute(); more; more = reader.MoveToNextAttribute())
                                 {
                                     if (namespaceAware && reader.NamespaceURI == "http://www.w3.org/2000/xmlns/")
                                     {
-                                        string prefix = reader.Prefix.Length == 0 ? "" : reader.LocalName;
-                                        declared.Add(prefix);
-                                        h?.startPrefixMapping(prefix, reader.Value);
+                                        h?.startPrefixMapping(reader.Prefix.Length == 0 ? "" : reader.LocalName, reader.Value);
                                     }
                                     else atts.Add(new[] { namespaceAware ? reader.NamespaceURI : "", namespaceAware ? reader.LocalName : "", reader.Name, reader.Value });
                                 }
                                 reader.MoveToElement();
                                 string uri = namespaceAware ? reader.NamespaceURI : "", local = namespaceAware ? reader.LocalName : "", name = reader.Name;
                                 h?.startElement(uri, local, name, this);
-                                if (reader.IsEmptyElement) end(h, uri, local, name, declared);
-                                else prefixes.Push(declared);
+                                if (reader.IsEmptyElement) h?.endElement(uri, local, name);
                                 break;
                             case XmlNodeType.EndElement:
-                                end(h, namespaceAware ? reader.NamespaceURI : "", namespaceAware ? reader.LocalName : "", reader.Name, prefixes.Pop());
+                                h?.endElement(namespaceAware ? reader.NamespaceURI : "", namespaceAware ? reader.LocalName : "", reader.Name);
                                 break;
                             case XmlNodeType.Text:
                             case XmlNodeType.CDATA:
@@ -170,12 +164,6 @@ namespace org.xml.sax
                 reader = null;
             }
         }
-
-        static void end(ContentHandler h, string uri, string local, string name, List<string> declared)
-        {
-            h?.endElement(uri, local, name);
-            foreach (string p in declared) h?.endPrefixMapping(p);
-        }
     }
 }
 
@@ -196,7 +184,6 @@ namespace org.xml.sax.helpers
         public virtual void startDocument() { }
         public virtual void endDocument() { }
         public virtual void startPrefixMapping(string prefix, string uri) { }
-        public virtual void endPrefixMapping(string prefix) { }
         public virtual void startElement(string uri, string localName, string qName, Attributes atts) { }
         public virtual void endElement(string uri, string localName, string qName) { }
         public virtual void characters(char[] ch, int start, int length) { }
@@ -337,8 +324,6 @@ namespace javax.xml.validation
             namespaces.AddNamespace(prefix, uri);
             next?.startPrefixMapping(prefix, uri);
         }
-
-        public void endPrefixMapping(string prefix) => next?.endPrefixMapping(prefix);
 
         public void startElement(string uri, string localName, string qName, org.xml.sax.Attributes atts)
         {

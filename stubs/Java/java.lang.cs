@@ -138,7 +138,6 @@ namespace java.lang
         public StringBuilder append(char[] chars, int offset, int len) { sb.Append(chars, offset, len); return this; }
         public void setLength(int length) => sb.Length = length;
         public string toString() => sb.ToString();
-        public override string ToString() => sb.ToString();
     }
 
     public sealed class Integer

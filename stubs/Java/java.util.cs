@@ -254,13 +254,13 @@ namespace java.text
         public ParseException(string message, int errorOffset) : base(message) { }
     }
 
-    /// <summary>Date patterns of the letters d, M, y, H, m, s and literal text; parsing is lenient as in Java.</summary>
+    /// <summary>Date patterns of the letters d, M, y and literal text; parsing is lenient as in Java.</summary>
     public class SimpleDateFormat : java.lang.Object
     {
         readonly string pattern;
         public SimpleDateFormat(string pattern) { this.pattern = pattern; }
 
-        const string Letters = "dMyHms";
+        const string Letters = "dMy";
 
         public virtual string format(java.util.Date date)
         {
@@ -272,7 +272,7 @@ namespace java.text
                 char c = pattern[i];
                 int n = run(i);
                 if (Letters.IndexOf(c) < 0) { sb.Append(pattern, i, n); i += n; continue; }
-                int v = c == 'd' ? t.Day : c == 'M' ? t.Month : c == 'y' ? (n == 2 ? t.Year % 100 : t.Year) : c == 'H' ? t.Hour : c == 'm' ? t.Minute : t.Second;
+                int v = c == 'd' ? t.Day : c == 'M' ? t.Month : t.Year;
                 sb.Append(v.ToString().PadLeft(n, '0'));
                 i += n;
             }
@@ -282,7 +282,7 @@ namespace java.text
         public virtual java.util.Date parse(string source)
         {
             if (source == null) throw new java.lang.NullPointerException(null);
-            int d = 1, M = 1, y = 1970, H = 0, m = 0, s = 0, pos = 0;
+            int d = 1, M = 1, y = 1970, pos = 0;
             for (int i = 0; i < pattern.Length;)
             {
                 char c = pattern[i];
@@ -293,22 +293,15 @@ namespace java.text
                     pos += n; i += n;
                     continue;
                 }
-                // A number field followed directly by another takes exactly its width; otherwise all the digits there are.
-                bool adjacent = i + n < pattern.Length && Letters.IndexOf(pattern[i + n]) >= 0;
+                // A number field takes all the digits there are.
                 int start = pos;
-                while (pos < source.Length && char.IsDigit(source[pos]) && source[pos] < 128 && (!adjacent || pos - start < n)) pos++;
+                while (pos < source.Length && source[pos] >= '0' && source[pos] <= '9') pos++;
                 if (pos == start || pos - start > 9) throw fail(source, start);
                 int v = int.Parse(source.Substring(start, pos - start));
-                if (c == 'y' && n <= 2 && pos - start == 2)
-                {
-                    int now = DateTime.Now.Year, century = (now - 80) / 100 * 100;
-                    v += century;
-                    if (v < now - 80) v += 100;
-                }
-                if (c == 'd') d = v; else if (c == 'M') M = v; else if (c == 'y') y = v; else if (c == 'H') H = v; else if (c == 'm') m = v; else s = v;
+                if (c == 'd') d = v; else if (c == 'M') M = v; else y = v;
                 i += n;
             }
-            try { return new java.util.Date(java.util.GregorianCalendar.at(y, M - 1, d).AddHours(H).AddMinutes(m).AddSeconds(s)); }
+            try { return new java.util.Date(java.util.GregorianCalendar.at(y, M - 1, d)); }
             catch (Exception e) when (e is java.lang.IllegalArgumentException || e is ArgumentException) { throw fail(source, 0); }
         }
 

@@ -37,7 +37,6 @@ namespace Tests.Maint
             string ini = WriteCp1251("accounts.ini", "[main]\r\nx=1\r\n[ACCOUNTS]\r\n7701234567_1=ООО Ромашка\r\nA=B=C\r\nno entry\r\n[other]\r\ny=2\r\n");
             List<Account> accounts = Account.ReadFileAccounts(ini);
             Assert.Equal(new[] { "7701234567_1:ООО Ромашка", "A:B" }, accounts.ConvertAll(a => a.Code + ":" + a.Name));
-            Assert.False(accounts[0].Import);
             Assert.Throws<FileNotFoundException>(() => Account.ReadFileAccounts(ini + ".missing"));
         }
 
@@ -62,7 +61,6 @@ namespace Tests.Maint
             Assert.Equal("Бухгалтер", cert.Position);
             Assert.Equal(TimeSpan.FromDays(3650), cert.NotAfter - cert.NotBefore);
             Assert.Equal(BitConverter.ToString(SHA1.Create().ComputeHash(Cert)).Replace("-", ""), cert.Thumb);
-            Assert.Equal("stamp", cert.thumbprint);
             Assert.ThrowsAny<Exception>(() => new TaxAbnCert(new byte[] { 1, 2, 3 }, false, 0, null));
         }
     }

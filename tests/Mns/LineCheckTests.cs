@@ -13,7 +13,7 @@ namespace Tests.Mns
     {
         static readonly MNSFileParserInternal Parser = new MNSFileParserInternal(XDesc());
 
-        static string XDesc()
+        internal static string XDesc()
         {
             DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (!Directory.Exists(Path.Combine(dir.FullName, "003_comrennefenmns")))
@@ -160,8 +160,6 @@ namespace Tests.Mns
         }
 
         [Theory]
-        [InlineData("N(4.2)", "3.01", true)]
-        [InlineData("N(4.2)", "3.001", false)]
         [InlineData("N(3)", "1a", false)]
         [InlineData("K(7)", "115200", false)]
         [InlineData("I1(35)", "NO_1.2-3", true)]

@@ -21,15 +21,7 @@ namespace Tests.Mns
             "  </Документ>\r\n" +
             "</Файл>\r\n";
 
-        static readonly MNSFileParserInternal Parser = new MNSFileParserInternal(XDesc());
-
-        static string XDesc()
-        {
-            DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "003_comrennefenmns")))
-                dir = dir.Parent;
-            return Path.Combine(dir.FullName, "003_comrennefenmns", "XDesc");
-        }
+        static readonly MNSFileParserInternal Parser = new MNSFileParserInternal(LineCheckTests.XDesc());
 
         static MNSFormatError[] Check(string from = "", string to = "", string encoding = "windows-1251")
         {

@@ -26,42 +26,23 @@ namespace com.rennefen.mns.xmlchecker
 
         public virtual void parse(string filename, MNSXMLCheckerLoggerIntf logger, XSDSchemaCache xsdCache)
         {
-            MNSXMLHeaderReader header = new MNSXMLHeaderReader(formatCache);
-            if (!header.parseHeaders(new File(filename)))
-            {
-                logHeaderError(header, logger);
-                return;
-            }
-            parse(header, filename, null, logger, xsdCache);
-        }
-
-        public virtual void parse(string filename, byte[] content, MNSXMLCheckerLoggerIntf logger, XSDSchemaCache xsdCache)
-        {
-            MNSXMLHeaderReader header = new MNSXMLHeaderReader(formatCache);
-            if (!header.parseHeaders(content))
-            {
-                logHeaderError(header, logger);
-                return;
-            }
-            parse(header, filename, content, logger, xsdCache);
-        }
-
-        /// <summary>
-        /// A header that cannot be read leaves no schema to check against, so the check ends with
-        /// the reader's message.
-        /// </summary>
-        protected internal virtual void logHeaderError(MNSXMLHeaderReader header, MNSXMLCheckerLoggerIntf logger)
-        {
-            string msg = header.getErrorMsg();
-            logger.logFatalError(0, 0, msg != null ? msg : "Не обнаружен файл с данными!");
+            parse(filename, null, logger, xsdCache);
         }
 
         /// <summary>
         /// The file is read from content when it is given, else from filename; the bare file name
-        /// is what ИдФайл is compared with.
+        /// is what ИдФайл is compared with. A header that cannot be read leaves no schema to check
+        /// against, so the check ends with the reader's message.
         /// </summary>
-        protected internal virtual void parse(MNSXMLHeaderReader header, string filename, byte[] content, MNSXMLCheckerLoggerIntf logger, XSDSchemaCache xsdCache)
+        public virtual void parse(string filename, byte[] content, MNSXMLCheckerLoggerIntf logger, XSDSchemaCache xsdCache)
         {
+            MNSXMLHeaderReader header = new MNSXMLHeaderReader(formatCache);
+            if (!(content != null ? header.parseHeaders(content) : header.parseHeaders(new File(filename))))
+            {
+                string msg = header.getErrorMsg();
+                logger.logFatalError(0, 0, msg != null ? msg : "Не обнаружен файл с данными!");
+                return;
+            }
             string shortName = new File(filename).getName();
             string version = header.getFormatVersionAttr();
             MNSXMLFile xmlFile;

@@ -29,24 +29,9 @@ namespace com.rennefen.mns.formatchecker.script
             return res == null ? "" : res;
         }
 
-        public virtual void jsFunction_setReqValue(string reqName, string val)
-        {
-            form.setReqValue(reqName, val);
-        }
-
         public virtual void jsFunction_logError(string err)
         {
             form.logError(err);
-        }
-
-        public virtual bool jsFunction_evalMandatoryCondition(string reqName)
-        {
-            return form.evalMandatoryCondition(reqName);
-        }
-
-        public virtual string jsFunction_getCondition(string reqName)
-        {
-            return form.getCondition(reqName);
         }
     }
 }

@@ -98,8 +98,8 @@ namespace com.rennefen.mns.formatchecker.util
             return block;
         }
 
-        /// <summary>Реквизиты блока в текущей позиции; позиция не меняется.</summary>
-        protected internal virtual CaseInsensitiveHashMap sniffBlock()
+        /// <summary>Реквизиты заголовка формы (блок в текущей позиции), без сдвига позиции.</summary>
+        public virtual CaseInsensitiveHashMap sniffFormHeader()
         {
             int p = pos, n = lineNum;
             bool c = crlf;
@@ -119,13 +119,7 @@ namespace com.rennefen.mns.formatchecker.util
         /// <summary>Реквизиты заголовка файла (первый блок), без сдвига позиции.</summary>
         public virtual CaseInsensitiveHashMap sniffMainHeader()
         {
-            return sniffBlock();
-        }
-
-        /// <summary>Реквизиты заголовка формы (блок в текущей позиции), без сдвига позиции.</summary>
-        public virtual CaseInsensitiveHashMap sniffFormHeader()
-        {
-            return sniffBlock();
+            return sniffFormHeader();
         }
 
         /// <summary>Пропускает остаток формы до @@@ включительно; останавливается перед === и (формат 3) перед заголовком следующей формы.</summary>
