@@ -100,13 +100,13 @@ namespace CourierPluginSoedReport {
         }
 
         /// <summary>
-        /// Splits on ";" and on "\r\n", trims each item, drops blanks and joins with a trailing
-        /// ";". For example, " a ;\r\nb;;" becomes "a;b;". A lone "\n" is not a separator, and
-        /// empty input gives "".
+        /// Splits on ";", on "\r\n" and on a lone "\n" (how a typed line ends under Mono), trims each
+        /// item, drops blanks and joins with a trailing ";". For example, " a ;\r\nb\nc;;" becomes
+        /// "a;b;c;", and empty input gives "".
         /// </summary>
         private string FormatString(string text) { // На всякий случай убираем лишние пробелы и ";"
             if (String.IsNullOrEmpty(text)) return "";
-            string[] items = text.Split(new string[] { ";", "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] items = text.Split(new string[] { ";", "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
             string ret = "";
             foreach (string item in items) {
                 string a = item.Trim();

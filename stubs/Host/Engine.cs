@@ -198,6 +198,7 @@ namespace Courier.NET.engine
 
         public void close()
         {
+            Courier.NET.Properties.Settings.Default.Save();
             conn.Close();
             if (Instance == this) Instance = null;
         }

@@ -77,12 +77,16 @@ namespace Courier.NET.VisualComponents
 
 namespace Courier.NET.Properties
 {
-    /// <summary>User settings of the program, kept for the run.</summary>
-    public sealed class Settings
+    /// <summary>User settings of the program, kept in the user's user.config; the host saves them when it closes.</summary>
+    public sealed class Settings : System.Configuration.ApplicationSettingsBase
     {
-        public static readonly Settings Default = new Settings();
-        public string WebProxyLogin { get; set; } = "";
-        public string WebProxyPwd { get; set; } = "";
+        public static readonly Settings Default = (Settings)Synchronized(new Settings());
+
+        [System.Configuration.UserScopedSetting, System.Configuration.DefaultSettingValue("")]
+        public string WebProxyLogin { get { return (string)this["WebProxyLogin"]; } set { this["WebProxyLogin"] = value; } }
+
+        [System.Configuration.UserScopedSetting, System.Configuration.DefaultSettingValue("")]
+        public string WebProxyPwd { get { return (string)this["WebProxyPwd"]; } set { this["WebProxyPwd"] = value; } }
     }
 }
 

@@ -112,7 +112,7 @@ namespace CourierPluginNalogPFR.standard_plugins.nalog534
 
     /// <summary>
     /// Mail exchange: every file in inbox/&lt;sender email&gt;/ becomes an incoming document handed to the incoming
-    /// plug-in of its type and code; a processed file is removed, a failed one stays and is reported.
+    /// plug-in of its type and code; each file is removed once tried, and a failure is reported.
     /// </summary>
     public class Nalog534MailExchangeAction : IActionPlugin
     {
@@ -133,13 +133,16 @@ namespace CourierPluginNalogPFR.standard_plugins.nalog534
                         try
                         {
                             receive(Path.GetFileName(dir), file);
-                            File.Delete(file);
                         }
                         catch (Exception e)
                         {
                             ok = false;
                             ComitaLogger.error("Ошибка приема " + file + ": " + e.Message);
                             GenericArmGUI.getInstance().showErrorMessage("Не удалось принять " + Path.GetFileName(file) + ": " + e.Message, "Ошибка приема");
+                        }
+                        finally
+                        {
+                            File.Delete(file);
                         }
             return ok;
         }

@@ -91,14 +91,14 @@ namespace Tests.Soed
         public void TrafLimitsListsTo100AndJoinsLinesWithSemicolons()
         {
             Reset();
-            string many = string.Join("\r\n", Enumerable.Range(1, 101).Select(i => "id" + i));
+            string many = string.Join("\n", Enumerable.Range(1, 101).Select(i => "id" + i));
             string output = Run("create SOEDREP-REQUEST TRAF",
                 f => { Ctl<TextBox>(f, "xmsgIDTextBox").Text = many; Click(f, "okButton"); }, Close,
-                f => { Ctl<TextBox>(f, "xmsgIDTextBox").Text = " a ;\r\nb"; Ctl<TextBox>(f, "fileNameTextBox").Text = many.Substring(0, many.LastIndexOf('\r')); Click(f, "okButton"); });
+                f => { Ctl<TextBox>(f, "xmsgIDTextBox").Text = " a ;\nb \r\nc"; Ctl<TextBox>(f, "fileNameTextBox").Text = many.Substring(0, many.LastIndexOf('\n')); Click(f, "okButton"); });
             Assert.Contains("В поле (X)Message-ID введено более 100 условий!", output);
             Assert.DoesNotContain("В поле Вложение", output);
             XmlDocument xml = Content(LastId(output));
-            Assert.Equal("a;b;", Field(xml, "MSGXID"));
+            Assert.Equal("a;b;c;", Field(xml, "MSGXID"));
             Assert.EndsWith("id99;id100;", Field(xml, "fileName"));
         }
 
@@ -186,6 +186,7 @@ namespace Tests.Soed
             int request;
             Assert.Contains(error, Reply("ERROR", code, "", out request, Close));
             Assert.Equal("", Doc(request).extState);
+            Assert.Contains("Выполнено", Reply("ERROR", "ERROR", "", out request));
         }
 
         [Fact]
