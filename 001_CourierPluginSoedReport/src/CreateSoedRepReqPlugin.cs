@@ -87,7 +87,7 @@ namespace CourierPluginSoedReport
 
         /// <summary>
         /// Builds a request document for the chosen report form and returns its Id, or null when no
-        /// form is found or the user cancels.
+        /// form is found, no СОЭД abonent exists or the user cancels.
         /// </summary>
         public override int? createDoc(string doctype, string code, string version, CourierDocument docToClone)
 		{	
@@ -102,12 +102,17 @@ namespace CourierPluginSoedReport
             // Candidate recipients are all abonents of type СОЭД, ordered by code.
             allSoedAbns = CourierAbonent.getAll<CourierAbonent>("ABN_TYPE='СОЭД'", "ABN_CODE");
             SOEDs = allSoedAbns;
+            if (allSoedAbns.Count == 0)
+            {
+                MessageBox.Show("Не найдено ни одного абонента типа СОЭД");
+                return null;
+            }
 
 			form.init(engine);
             ((DefaultSoedReportForm)form).fillRcptBox(allSoedAbns);
 
 			document = new CourierDocument(engine.getDBConnection(),engine);
-            // The first СОЭД abonent is the provisional receiver; an empty list throws here.
+            // The first СОЭД abonent is the provisional receiver.
             document.init(doctype, code, version, MelveLin.util.TextUtils.getGUIDNoDashes() + ".xml", docDescription, engine.LocalOrganization.Id, allSoedAbns[0].Id, "CHECKED");//получатель по умолчанию - первый из списка абонентов
 
 			XmlDocument xml = document.generateXmlHeaders();

@@ -64,7 +64,8 @@ namespace CourierPluginSoedReport
             {
                 foreach (XmlAttribute attr in node.Attributes)
                 {
-                    content += attr.Value + ";";
+                    // A value holding ";", a quote or a line break is quoted, with its quotes doubled.
+                    content += (attr.Value.IndexOfAny(new[] { ';', '"', '\r', '\n' }) < 0 ? attr.Value : "\"" + attr.Value.Replace("\"", "\"\"") + "\"") + ";";
                 }
                
                 content = NewCSVRow(content);

@@ -46,7 +46,7 @@ namespace CourierPluginSoedReport
 
             // Example: FNS_<sender>_<recipient>_<GUID>_333_1_01.zip, where 333 is the exchange
             // code and 1 the transaction code.
-            return "FNS_" + getAbonentIdentifier(sender) + "_" + getAbonentIdentifier(receiver) + "_" + document.GUID + "_" + exchangeTypeCode + "_" + transactionTypeCode + "_01.zip";
+            return "FNS_" + getAbonentIdentifier(sender) + "_" + getAbonentIdentifier(receiver) + "_" + doc.GUID + "_" + exchangeTypeCode + "_" + transactionTypeCode + "_01.zip";
         }
     }
 }

@@ -78,9 +78,9 @@ namespace CourierPluginMaintaince
             {
                 // A missing key yields null and the next line throws; the catch sends control to
                 // the fallback path under Program Files.
-                RegistryKey car_reg = Registry.LocalMachine.OpenSubKey(keyPath, false);
-                // The default (unnamed) value of the key holds the install directory.
-                INIFilePath = car_reg.GetValue("").ToString();
+                using (RegistryKey car_reg = Registry.LocalMachine.OpenSubKey(keyPath, false))
+                    // The default (unnamed) value of the key holds the install directory.
+                    INIFilePath = car_reg.GetValue("").ToString();
                 // Add missing SLASH fix
                 if (!INIFilePath.EndsWith(dsep.ToString()))
                     INIFilePath += dsep;
@@ -123,9 +123,8 @@ namespace CourierPluginMaintaince
                 {
                     if (line.Contains("="))
                     {
-                        // Splits on every '=', so only the text up to a second '=' is kept as the
-                        // name; "A=B=C" gives code "A", name "B".
-                        String[] keyAndValue = line.Split('=');
+                        // Splits on the first '=' only, so "A=B=C" gives code "A", name "B=C".
+                        String[] keyAndValue = line.Split(new char[] { '=' }, 2);
                         accounts.Add(new Account(keyAndValue[0], keyAndValue[1]));
                     }
                 }

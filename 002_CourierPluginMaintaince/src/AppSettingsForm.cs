@@ -185,7 +185,10 @@ namespace CourierPluginMaintaince
             {
                 MessageBox.Show("Не обнаружен файл настрок: " + settingFilePath, "Не найден файл",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
+                // Closed without the save prompt: there is nothing read to save.
+                normalClose = true;
                 Close();
+                return;
             }
 
             readSettings(new XmlDocument());

@@ -126,6 +126,7 @@ namespace CourierPluginMaintaince
                     {
                         backupInfo = new BackupInfo();
                         backupInfo.type = BackupInfo.dbBackup;
+                        backupInfo.imgIndex = dbImg;
                         parts = name.Split('_');
 
                         // courier6_yy-MM-dd_HH-mm-ss.dump
@@ -185,11 +186,14 @@ namespace CourierPluginMaintaince
 
                 try
                 {
-                    // Delete errors are swallowed. The row is still removed from the view and the
-                    // list even if the file stays on disk.
+                    // A file that cannot be deleted is reported and its row stays.
                     File.Delete(backupInfo.file);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 backupList.Items.Remove(item);
                 backupInfoList.Remove(backupInfo);
             }

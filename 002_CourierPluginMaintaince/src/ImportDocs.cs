@@ -71,23 +71,24 @@ namespace CourierPluginMaintaince
 
         private void pathLinkLbl_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            // path is set even when the choice is empty or the file does not exist, while the grid
-            // keeps the accounts loaded earlier.
+            // path changes only with the accounts it lists: an empty choice or a missing file
+            // keeps the earlier path and the grid.
             string path = GenericArmGUI.showOpenFileDlg("Выберите файл accounts.ini в каталоге старого АРМ НП", "Файл учетных записей|accounts.ini");
-            pathLbl.Text = path;
-            this.path = path;
             if (string.IsNullOrEmpty(path)) return;
             if (!File.Exists(path))
             {
                 System.Windows.Forms.MessageBox.Show("Файл не существует", "Ошибка доступа", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 return;
             }
+            pathLbl.Text = path;
+            this.path = path;
             BindingAccounts(Account.ReadFileAccounts(path));
         }
 
         /// <summary>
         /// With no boxes checked, the single selected row is imported. Otherwise only the checked
-        /// rows are. The dialog closes afterwards, even when an account's import stopped early.
+        /// rows are. An account whose import fails is reported and the next one goes on; the
+        /// dialog closes afterwards.
         /// </summary>
         private void saveDataBtn_Click(object sender, EventArgs e)
         {
@@ -103,7 +104,8 @@ namespace CourierPluginMaintaince
                 else
                 {
                     // выбрали 1 профиль, его и будем импортировать
-                    ImportDocuments(new Account((string)accountDG["AccountCol", k].Value, (string)accountDG["NameCol", k].Value));
+                    try { ImportDocuments(new Account((string)accountDG["AccountCol", k].Value, (string)accountDG["NameCol", k].Value)); }
+                    catch (Exception ex) { MessageBox.Show(ex.Message, "Ошибка импорта документов", MessageBoxButtons.OK, MessageBoxIcon.Error); }
                 }
             }
             else
@@ -113,7 +115,8 @@ namespace CourierPluginMaintaince
                     if ((bool)r.Cells["ImportCol"].Value)
                     {
                         // выбрали несколько профилей, их и будем импортировать
-                        ImportDocuments(new Account((string)r.Cells["AccountCol"].Value, (string)r.Cells["NameCol"].Value));
+                        try { ImportDocuments(new Account((string)r.Cells["AccountCol"].Value, (string)r.Cells["NameCol"].Value)); }
+                        catch (Exception ex) { MessageBox.Show(ex.Message, "Ошибка импорта документов", MessageBoxButtons.OK, MessageBoxIcon.Error); }
                     }
                 }
             }
@@ -158,7 +161,7 @@ namespace CourierPluginMaintaince
         System.Collections.Generic.Dictionary<string, int> GetTaxAbnDictionaryWithEmailID()
         {
 
-            System.Collections.Generic.Dictionary<string, int> dict = new System.Collections.Generic.Dictionary<string, int>();
+            System.Collections.Generic.Dictionary<string, int> dict = new System.Collections.Generic.Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 
             DbConnection conn = engine.getDBConnection();
             string SelectSQL = "SELECT ABN_ID, ABN_NAME, ABN_EMAIL, ABN_CODE, ABN_TYPE FROM ABONENTS WHERE ABN_TYPE='НО'";
@@ -348,7 +351,7 @@ namespace CourierPluginMaintaince
 
             // получаем инфу о локальном офисе из старой базы АРМ НП
             ShortAbnInfo localAbonent = getLocalTaxAbonentFromOldARM(acc.TaxCode);
-            if (localAbonent == null)
+            if (localAbonent == null || localAbonent.code == null)
             {
                 throw new Exception("Не удалось определить локальный НО абонента " + abnCode);
             }
@@ -564,10 +567,6 @@ namespace CourierPluginMaintaince
                         if (r["DOUT_SENT_DATE"] != DBNull.Value)
                             document.transferDate = (DateTime)r["DOUT_SENT_DATE"];
 
-                        // Сделаем запись в БД
-
-                        document.insert();
-
                         // Запишем файл в хранилище
 
                         ICourierFilestore fstore = CourierEngine.Instance.getFileStore();
@@ -585,11 +584,19 @@ namespace CourierPluginMaintaince
 
                         
                         buf = File.ReadAllBytes(fullpathfilename);
+
+                        // Сделаем запись в БД
+
+                        document.insert();
+
                         // The file is stored under the id assigned by insert(), so this call must
-                        // come after insert().
+                        // come after insert(); when it fails, the row is removed again.
                         if (!fstore.writeFile((int)document.Id, fileName, buf))
                         {
                             ComitaLogger.error("Ошибка записи файла в хранилище.");
+                            DbCommand deleteCmd = DBHelper.createCommand("DELETE FROM DOCS WHERE DOC_ID = @DOC_ID", engine.getDBConnection());
+                            DBHelper.addWithValue(deleteCmd, "DOC_ID", document.Id);
+                            deleteCmd.ExecuteNonQuery();
                             continue;
                         } // И здесь заканчивается работа с файлами
 

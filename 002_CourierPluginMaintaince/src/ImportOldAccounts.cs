@@ -208,15 +208,17 @@ namespace CourierPluginMaintaince
         /// <param name="acc">из формы выбора аккаунтов</param>
         private bool AbonentWindow(Account acc)
         {
-            AbonentDetails f = new AbonentDetails();
-            f.ImportMode = importMode;
-            f.PathString = this.path;
+            using (AbonentDetails f = new AbonentDetails())
+            {
+                f.ImportMode = importMode;
+                f.PathString = this.path;
 
-            // If ImportAbonent rejects the account, the details window is never shown and the
-            // result is false.
-            if (!(f.ImportAbonent(acc))) return false;
-            f.ShowDialog();
-            return f.SaveResult;
+                // If ImportAbonent rejects the account, the details window is never shown and the
+                // result is false.
+                if (!(f.ImportAbonent(acc))) return false;
+                f.ShowDialog();
+                return f.SaveResult;
+            }
         }
 
         #endregion

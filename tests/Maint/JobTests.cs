@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Courier.NET.DB;
 using Xunit;
@@ -124,7 +125,7 @@ namespace Tests.Maint
 
             File.Delete(file);
             msgs.Clear();
-            MaintHost.Run(new[] { "form", "AppSettingsForm" }, MaintHost.Answer("OK", msgs), MaintHost.Answer("Cancel", msgs));
+            MaintHost.Run(new[] { "form", "AppSettingsForm" }, MaintHost.Answer("OK", msgs));
             Assert.Contains("Не найден файл:Не обнаружен файл настрок: config\\settings.xml", msgs);
             Assert.False(File.Exists(file));
         }
@@ -133,18 +134,29 @@ namespace Tests.Maint
         public void ImportDocsListsAccountsAndNeedsTheAbonent()
         {
             MaintHost.Reset();
+            MaintHost.AddAbonent("ИП Петров", "7702000000", "Налогоплательщик");
+            string ini = RegistrationTests.OldProgram();
             List<string> msgs = new List<string>(), rows = new List<string>();
             MaintHost.Run(new[] { "form", "ImportDocs" },
                 MaintHost.Answer("OK", msgs),
-                MaintHost.PickFile(RegistrationTests.OldProgram()),
+                MaintHost.PickFile(ini),
                 f =>
                 {
-                    foreach (DataGridViewRow r in MaintHost.Ctl<DataGridView>(f, "accountDG").Rows) rows.Add(r.Cells[1].Value + "|" + r.Cells[2].Value);
+                    LinkLabel link = MaintHost.Ctl<LinkLabel>(f, "pathLinkLbl");
+                    typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                    foreach (DataGridViewRow r in MaintHost.Ctl<DataGridView>(f, "accountDG").Rows)
+                    {
+                        rows.Add(r.Cells[1].Value + "|" + r.Cells[2].Value);
+                        r.Cells["ImportCol"].Value = true;
+                    }
                     MaintHost.Click(f, "saveDataBtn");
                 },
+                f => f.Close(),
+                MaintHost.Answer("OK", msgs),
                 MaintHost.Answer("OK", msgs));
             Assert.Equal(new[] { "7701234567_1|ООО Ромашка", "7702000000|ИП Петров" }, rows);
             Assert.Contains("Ошибка импорта документов:Невозможно импортировать документы для аккаунта, который не зарегистрирован в системе.\r\nВыполните сначала импорт учетной записи: ООО Ромашка.", msgs);
+            Assert.Contains("Ошибка импорта документов:Не найден путь " + Path.Combine(Path.GetDirectoryName(ini), "accounts", "7702000000"), msgs);
         }
     }
 }

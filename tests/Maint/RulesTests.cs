@@ -36,7 +36,7 @@ namespace Tests.Maint
         {
             string ini = WriteCp1251("accounts.ini", "[main]\r\nx=1\r\n[ACCOUNTS]\r\n7701234567_1=ООО Ромашка\r\nA=B=C\r\nno entry\r\n[other]\r\ny=2\r\n");
             List<Account> accounts = Account.ReadFileAccounts(ini);
-            Assert.Equal(new[] { "7701234567_1:ООО Ромашка", "A:B" }, accounts.ConvertAll(a => a.Code + ":" + a.Name));
+            Assert.Equal(new[] { "7701234567_1:ООО Ромашка", "A:B=C" }, accounts.ConvertAll(a => a.Code + ":" + a.Name));
             Assert.Throws<FileNotFoundException>(() => Account.ReadFileAccounts(ini + ".missing"));
         }
 

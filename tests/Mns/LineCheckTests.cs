@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using com.rennefen.mns.formatchecker;
+using com.rennefen.mns.formatchecker.util;
 using MelveLin.mns.checker;
 using Xunit;
 
@@ -149,6 +150,20 @@ namespace Tests.Mns
             Assert.Contains("[31]", errors[0].getMessage());
             Assert.Equal("SCRIPT_ERROR", errors[1].getErrorCode());
             Assert.Equal("Сумма акциза должна быть больше нуля", errors[1].getMessage());
+        }
+
+        [Fact]
+        public void HalfYearPeriodsReadAsFirstAndSecond()
+        {
+            Assert.Equal("1-е п/г 2009г.", MNSPeriodHelper.getReadablePeriod("01", "6", "2009"));
+            Assert.Equal("2-е п/г 2009г.", MNSPeriodHelper.getReadablePeriod("02", "6", "2009"));
+        }
+
+        [Fact]
+        public void CheckerAskedForLifespanLoadsItAtOnce()
+        {
+            string empty = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "xdesc-" + Guid.NewGuid().ToString("N"))).FullName;
+            Assert.Throws<InvalidFormatException>(() => new MNSFormatChecker(empty, false, false, true));
         }
 
         [Fact]

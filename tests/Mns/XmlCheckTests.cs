@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using com.rennefen.mns.formatchecker;
+using com.rennefen.mns.xmlchecker;
 using MelveLin.mns.checker;
 using Xunit;
 
@@ -53,6 +54,15 @@ namespace Tests.Mns
             {
                 Directory.Delete(dir, true);
             }
+        }
+
+        [Fact]
+        public void HeaderReaderReadsASecondFileAnew()
+        {
+            MNSXMLHeaderReader reader = new MNSXMLHeaderReader(new MNSFormatCache(LineCheckTests.XDesc()));
+            Assert.True(reader.parseHeaders(Encoding.GetEncoding(1251).GetBytes(Template)));
+            Assert.True(reader.parseHeaders(Encoding.GetEncoding(1251).GetBytes(Template.Replace("Иванов", "Петров"))));
+            Assert.StartsWith("Петров", reader.getSignerFIO());
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
+using Courier.NET.DB;
 using CourierPluginSoedReport;
 using Xunit;
 using static Tests.CourierHostDriver;
@@ -157,6 +158,9 @@ namespace Tests.Soed
             string file = Run("send " + id).Trim();
             Assert.Matches("outbox[/\\\\]soed2@soed.test[/\\\\]FNS_0000_9902_" + Doc(id).GUID + "_333_1_01\\.zip$", file);
             Assert.True(File.Exists(file));
+            int other = AddRequest("ABN", "CHECKED");
+            Assert.Equal("FNS_0000_9901_" + Doc(other).GUID + "_333_1_01.zip", With(e => e.PluginsManager.getDocPlugin<SoedRepRequestExchangePlugin>("SOEDREP-REQUEST", "ABN",
+                AGenericDBRecord.get<CourierDocument>("DOC_ID=@param1", id)).generateAttachmentName(AGenericDBRecord.get<CourierDocument>("DOC_ID=@param1", other))));
             Assert.Contains("Неизвестный тип отчета", Run("send " + AddRequest("STAT_NO", "CHECKED")));
         }
 

@@ -487,16 +487,21 @@ namespace com.rennefen.mns.formatchecker
 			if (periodConversionMap == null)
 			{
 				periodConversionMap = new java.util.Properties();
+				java.io.FileInputStream fis = null;
 				try
 				{
-					java.io.FileInputStream fis = new java.io.FileInputStream(checker.getxDescFolder() + "/OldPeriodsConversion.txt");
+					fis = new java.io.FileInputStream(checker.getxDescFolder() + "/OldPeriodsConversion.txt");
 					periodConversionMap.load(fis);
-					fis.close();
 				}
 				catch (System.Exception)
 				{
 					System.String msg = "Не удалось найти файл перевода старых кодов периодов в новые!";
 					throw new java.lang.RuntimeException(msg);
+				}
+				finally
+				{
+					if (fis != null)
+						fis.close();
 				}
 			}
 			

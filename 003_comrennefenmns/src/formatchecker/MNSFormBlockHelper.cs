@@ -43,7 +43,7 @@ namespace com.rennefen.mns.formatchecker
             // case is ignored.
             string text = name + ":";
             
-            for (int j = 0; j < lines.size(); j++)
+            for (int j = currentReqNum; j < lines.size(); j++)
             {
                 string text2 = (string)lines.get(j);
                 if (com.rennefen.mns.formatchecker.util.MNSDocByteArrayReader.startsWithIgnoreCase(text2, text))

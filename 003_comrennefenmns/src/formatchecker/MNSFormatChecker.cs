@@ -211,6 +211,8 @@ namespace com.rennefen.mns.formatchecker
         {
             this.xDescFolder = xDescFolder;
             schemaCache = new com.rennefen.mns.formatchecker.MNSFormatCache(xDescFolder);
+            if (useLifeSpan)
+                schemaCache.loadLifespan();
         }
 
         /// <summary> Метод необходим для проверки документа, хранящегося в передаваемой строке.

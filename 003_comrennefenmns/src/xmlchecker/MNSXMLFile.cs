@@ -296,12 +296,12 @@ namespace com.rennefen.mns.xmlchecker
             if (column == this.prevErrorCol && lineNumber == this.prevErrorRow)
             {
                 this.errorLogger.logError(0, 0, java.lang.Throwable.instancehelper_getLocalizedMessage(e));
-                this.errorCount++;
             }
             else
             {
                 this.errorLogger.logError(lineNumber, column, java.lang.Throwable.instancehelper_getLocalizedMessage(e));
             }
+            this.errorCount++;
             if (this.errorCount > 100)
             {
                 // Throwing from the error handler ends xmlReader.parse. The exception is caught
@@ -381,7 +381,7 @@ namespace com.rennefen.mns.xmlchecker
                 IMNSDocSchema docSchema = this.mnsFormatCache.getSchema(dh.getKND(), this.version);
                 if (docSchema == null)
                 {
-                    this.fatalError("Не удалось найти в справочнике период действия формата КНД " + dh.getKND() + " версии " + this.version);
+                    this.errorLogger.logFatalError(0, 0, "Не удалось найти в справочнике период действия формата КНД " + dh.getKND() + " версии " + this.version);
                     return false;
                 }
                 int intThisYear;
@@ -504,8 +504,8 @@ namespace com.rennefen.mns.xmlchecker
                 this.scriptChecker.enterContext();
                 this.scriptChecker.onStartChecking();
             }
-            // The stream is consumed at this point. It is set to null below, so a second parse on
-            // the same object fails with the missing-data message.
+            // The stream is consumed at this point. It is closed and set to null below, so a second
+            // parse on the same object fails with the missing-data message.
             xmlReader.parse(inputSource);
             if (this.scriptChecker != null)
             {
@@ -519,6 +519,10 @@ namespace com.rennefen.mns.xmlchecker
             if (this.scriptChecker != null)
             {
                 this.scriptChecker.exitContext();
+            }
+            if (this.@is != null)
+            {
+                this.@is.close();
             }
             this.@is = null;
             long finishTime = java.lang.System.currentTimeMillis();

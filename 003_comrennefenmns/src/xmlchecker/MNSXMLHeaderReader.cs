@@ -57,8 +57,8 @@ namespace com.rennefen.mns.xmlchecker
         public const string STOPPED_OK = "STOPPED ОК";
 
         /// <summary>
-        /// The handler keeps per-parse state in its fields and is not reset between calls, so
-        /// values from an earlier file can survive into the next one.
+        /// Each call starts again from the root, with the default stop tag and an empty element
+        /// stack; a header value that a later file lacks keeps the one read from an earlier file.
         /// </summary>
         [MethodImpl(MethodImplOptions.Synchronized | MethodImplOptions.NoInlining)]
         public virtual bool parseHeaders(InputStream inputStream)
@@ -69,6 +69,9 @@ namespace com.rennefen.mns.xmlchecker
             {
                 return false;
             }
+            rootElement = null;
+            stopTag = "Файл";
+            parents = new ArrayList();
             try
             {
                 saxParser.reset();

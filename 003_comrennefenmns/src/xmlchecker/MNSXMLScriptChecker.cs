@@ -138,10 +138,9 @@ namespace com.rennefen.mns.xmlchecker
                 this.attrs = attrs;
                 this.execute(onTagBeginScript);
             }
-            // When the matched script asks for more lookups, the full-path script runs too; if the
-            // bare name had no entry, getTagScript already returned the full-path script, so it
-            // runs twice.
-            if (tagScript.isLookUpMoreScripts())
+            // When a script found under the bare name asks for more lookups, the full-path script
+            // runs too; without a bare-name entry getTagScript already returned the full-path one.
+            if (tagScript.isLookUpMoreScripts() && this.tagScripts.get(sName) != null)
             {
                 tagScript = this.getTagFullPathScript(sName, tagChain);
                 if (tagScript == null)
@@ -177,7 +176,7 @@ namespace com.rennefen.mns.xmlchecker
                 this.tagValue = tagValue;
                 this.execute(onTagEndScript);
             }
-            if (tagScript.isLookUpMoreScripts())
+            if (tagScript.isLookUpMoreScripts() && this.tagScripts.get(sName) != null)
             {
                 tagScript = this.getTagFullPathScript(sName, tagChain);
                 if (tagScript == null)

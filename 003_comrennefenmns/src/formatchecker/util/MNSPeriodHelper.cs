@@ -304,16 +304,16 @@ namespace com.rennefen.mns.formatchecker.util
 
 				case 6: 
 				{
-					// "02" is rewritten to "1", so the text reads "1-е п/г" for that code, while
-					// "2" gives "2-е п/г".
+					// The code is printed as a number, so "01" and "1" read "1-е п/г", "02" and "2"
+					// read "2-е п/г".
 					if (global::java.lang.String.instancehelper_equals(percode, "02"))
 					{
-						percode = "1";
+						percode = "2";
 					}
 					currpercode = new global::java.lang.Integer(percode).intValue();
 					if (currpercode == 1 || currpercode == 2)
 					{
-						strResult = new global::java.lang.StringBuilder().append(percode).append("-е п/г ").append(peryear).append("г.").toString();
+						strResult = new global::java.lang.StringBuilder().append("" + currpercode).append("-е п/г ").append(peryear).append("г.").toString();
 					}
 					else
 					{
