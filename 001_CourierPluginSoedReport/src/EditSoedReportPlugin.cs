@@ -28,14 +28,11 @@ namespace CourierPluginSoedReport
         {
             using (ReportViewDocForm form = new ReportViewDocForm())
             {
-                XmlDocument viewContent;
-                bool flag;
                 form.Text = "Просмотр документа " + base.document.filename + " " + base.document.description;
-                viewContent = this.ParseXML(this.getViewContent());
+                XmlDocument viewContent = this.ParseXML(this.getViewContent());
                 // The transform is run with the document's view XML and, on success, the page is
                 // shown from tmp/view.htm under the startup folder.
-                flag = XsltDocTransformer.transformDocument(viewContent.InnerXml, base.document, false);
-                if (flag)
+                if (XsltDocTransformer.transformDocument(viewContent.InnerXml, base.document, false))
                 {
                     GenericArmGUI.navigate(form.WebBrowser, "file://" + Application.StartupPath + "/tmp/view.htm");
                     form.ShowDialog();
@@ -56,8 +53,7 @@ namespace CourierPluginSoedReport
 
         protected override XmlDocument getPreviewDocXMLContent()
         {
-            XmlDocument voContent = base.getPreviewDocXMLContent();
-            return voContent;
+            return base.getPreviewDocXMLContent();
         }
 
         public override void viewDocAsText()
