@@ -6,7 +6,6 @@ namespace CourierPluginSoedReport
     using Courier.NET.engine;
     using CourierPluginNalogPFR.standard_plugins.nalog534;
     using System;
-    using System.Collections;
     using System.Xml;
 
     [CourierDocPlugin]
@@ -55,41 +54,28 @@ namespace CourierPluginSoedReport
             // The incoming content is merged into the stored document: every child of
             // Сообщение/Документ is copied over, then an emptied Отчет element keeps only its
             // датаОтчета attribute.
-            XmlDocument document = XmlUtil.loadFromBytes(uniDoc.DocContent);
-            XmlDocument document2 = new XmlDocument();
-            document2.LoadXml(base.document.getDocContentXML());
-            XmlNode node = document2.SelectSingleNode("Сообщение/Документ");
-            IEnumerator enumerator = document.SelectSingleNode("Сообщение/Документ").GetEnumerator();
-            try
+            XmlDocument incomingXml = XmlUtil.loadFromBytes(uniDoc.DocContent);
+            XmlDocument storedXml = new XmlDocument();
+            storedXml.LoadXml(base.document.getDocContentXML());
+            XmlNode docNode = storedXml.SelectSingleNode("Сообщение/Документ");
+            foreach (XmlNode newChild in incomingXml.SelectSingleNode("Сообщение/Документ"))
             {
-                while (enumerator.MoveNext())
-                {
-                    XmlNode newChild = (XmlNode) enumerator.Current;
-                    node.AppendChild(document2.ImportNode(newChild, true));
-                }
+                docNode.AppendChild(storedXml.ImportNode(newChild, true));
             }
-            finally
-            {
-                IDisposable disposable = enumerator as IDisposable;
-                if (disposable != null)
-                {
-                    disposable.Dispose();
-                }
-            }
-            XmlNode node3 = document.SelectSingleNode("Сообщение/Отчет");
+            XmlNode reportNode = incomingXml.SelectSingleNode("Сообщение/Отчет");
             // The attribute is saved before RemoveAll, because RemoveAll also drops the
             // attributes.
-            XmlAttribute attribute = node3.Attributes["датаОтчета"];
-            node3.RemoveAll();
-            node3.Attributes.Append(attribute);
-            document2.SelectSingleNode("Сообщение").AppendChild(document2.ImportNode(node3, true));
-            base.document.updateDocContentXML(document2);
-            string innerText = "";
+            XmlAttribute attribute = reportNode.Attributes["датаОтчета"];
+            reportNode.RemoveAll();
+            reportNode.Attributes.Append(attribute);
+            storedXml.SelectSingleNode("Сообщение").AppendChild(storedXml.ImportNode(reportNode, true));
+            base.document.updateDocContentXML(storedXml);
+            string reportCode = "";
             try
             {
                 // Any failure here, such as no Инфо element or no Код attribute, is reported as a
                 // missing report type.
-                innerText = document.GetElementsByTagName("Инфо")[0].Attributes["Код"].Value;
+                reportCode = incomingXml.GetElementsByTagName("Инфо")[0].Attributes["Код"].Value;
             }
             catch
             {
@@ -97,11 +83,11 @@ namespace CourierPluginSoedReport
             }
             // Only report codes listed by CreateSoedRepReqPlugin are accepted; any other code
             // stops the processing.
-            if (!CreateSoedRepReqPlugin.ReportsList.Contains(innerText))
+            if (!CreateSoedRepReqPlugin.ReportsList.Contains(reportCode))
             {
-                throw new Exception("Неизвестный тип отчета " + innerText);
+                throw new Exception("Неизвестный тип отчета " + reportCode);
             }
-            base.document.Code = innerText;
+            base.document.Code = reportCode;
         }
 
         protected override bool isMainDoc(UniFormDocument uniDoc)
@@ -135,7 +121,7 @@ namespace CourierPluginSoedReport
                 }
                 // The history entry is INFO or WARN depending on isMsgPositive, and it links to
                 // the reply by its id.
-                base.originalDocument.addDocHistoryItem(this.isMsgPositive ? "INFO" : "WARN", "MAIL", "Получено ответное сообщение: " + base.document.description, new int?(base.document.Id));
+                base.originalDocument.addDocHistoryItem(this.isMsgPositive ? "INFO" : "WARN", "MAIL", "Получено ответное сообщение: " + base.document.description, base.document.Id);
                 base.originalDocument.update();
             }
         }
