@@ -63,10 +63,10 @@ namespace CourierPluginMaintaince
         /// </summary>
         private int CountCheckProfile()
         {
-            int t = 0;
+            int count = 0;
             foreach (DataGridViewRow r in accountDG.Rows)
-                if ((bool)r.Cells[0].Value) t++;
-            return t;
+                if ((bool)r.Cells[0].Value) count++;
+            return count;
         }
 
         private void pathLinkLbl_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -92,11 +92,11 @@ namespace CourierPluginMaintaince
         /// </summary>
         private void saveDataBtn_Click(object sender, EventArgs e)
         {
-            int t = CountCheckProfile();
-            if (t == 0)
+            int count = CountCheckProfile();
+            if (count == 0)
             {
-                int k = accountDG.SelectedRows.Count > 0 ? accountDG.SelectedRows[0].Index : -1;
-                if (k < 0)
+                int currentRow = accountDG.SelectedRows.Count > 0 ? accountDG.SelectedRows[0].Index : -1;
+                if (currentRow < 0)
                 {
                     System.Windows.Forms.MessageBox.Show("Вы не выбрали ни одного профиля из списка!", "Нет профиля", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                     return;
@@ -104,7 +104,7 @@ namespace CourierPluginMaintaince
                 else
                 {
                     // выбрали 1 профиль, его и будем импортировать
-                    try { ImportDocuments(new Account((string)accountDG["AccountCol", k].Value, (string)accountDG["NameCol", k].Value)); }
+                    try { ImportDocuments(new Account((string)accountDG["AccountCol", currentRow].Value, (string)accountDG["NameCol", currentRow].Value)); }
                     catch (Exception ex) { MessageBox.Show(ex.Message, "Ошибка импорта документов", MessageBoxButtons.OK, MessageBoxIcon.Error); }
                 }
             }
