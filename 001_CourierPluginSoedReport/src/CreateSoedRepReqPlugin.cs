@@ -109,11 +109,11 @@ namespace CourierPluginSoedReport
             }
 
 			form.init(engine);
-            ((DefaultSoedReportForm)form).fillRcptBox(allSoedAbns);
+            form.fillRcptBox(allSoedAbns);
 
 			document = new CourierDocument(engine.getDBConnection(),engine);
             // The first СОЭД abonent is the provisional receiver.
-            document.init(doctype, code, version, MelveLin.util.TextUtils.getGUIDNoDashes() + ".xml", docDescription, engine.LocalOrganization.Id, allSoedAbns[0].Id, "CHECKED");//получатель по умолчанию - первый из списка абонентов
+            document.init(doctype, code, version, TextUtils.getGUIDNoDashes() + ".xml", docDescription, engine.LocalOrganization.Id, allSoedAbns[0].Id, "CHECKED");//получатель по умолчанию - первый из списка абонентов
 
 			XmlDocument xml = document.generateXmlHeaders();
 			XmlNode parent = document.getDocumentXmlNode(xml);
@@ -125,9 +125,9 @@ namespace CourierPluginSoedReport
 
             // The receiver actually stored is the one picked in rcptBox, whose item value holds
             // the abonent Id as text.
-            document.receiverAbnId = int.Parse(((TextAndValueItem)((DefaultSoedReportForm)form).rcptBox.SelectedItem).value);
+            document.receiverAbnId = int.Parse(((TextAndValueItem)form.rcptBox.SelectedItem).value);
 
-            document.description = ((DefaultSoedReportForm)form).Description;
+            document.description = form.Description;
 
 			// The row is inserted before its XML content is attached, since insertDocContentXML
 			// follows it.

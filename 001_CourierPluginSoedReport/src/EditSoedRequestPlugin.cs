@@ -29,7 +29,7 @@ namespace CourierPluginSoedReport
             docType = "SOEDREP-REQUEST";
         }
 
-        public override System.Xml.XmlDocument getViewContent()
+        public override XmlDocument getViewContent()
         {
             XmlDocument xmlDoc = new XmlDocument();
             // With no resolver, loading never fetches external DTDs or entities named in the
