@@ -80,11 +80,11 @@ namespace CourierPluginSoedReport
 
         private void fullCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            CourierCheckBox textBox = sender as CourierCheckBox;
-            if (textBox == null)
+            CourierCheckBox checkBox = sender as CourierCheckBox;
+            if (checkBox == null)
                 return;
             // The label moves left so that the longer "XMessage-ID:" still ends next to the field.
-            if (textBox.Checked)
+            if (checkBox.Checked)
             {
                 label4.Text = "XMessage-ID:";
                 label4.Location = new Point(27, 38);

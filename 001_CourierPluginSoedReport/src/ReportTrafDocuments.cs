@@ -79,9 +79,9 @@ namespace CourierPluginSoedReport {
         /// </summary>
         protected override bool customCheck() {
             string msg = "";
-            if (getNumberCondigions(xmsgIDTextBox.Text) > numConditions)
+            if (getNumberConditions(xmsgIDTextBox.Text) > numConditions)
                 msg += "В поле (X)Message-ID введено более " + numConditions + " условий!";
-            if (getNumberCondigions(fileNameTextBox.Text) > numConditions) {
+            if (getNumberConditions(fileNameTextBox.Text) > numConditions) {
                 if (!String.IsNullOrEmpty(msg)) msg += "\r\n";
                 msg += "В поле Вложение введено более " + numConditions + " условий!";
             }
@@ -93,7 +93,7 @@ namespace CourierPluginSoedReport {
         /// Counts ";"-separated non-empty items. Text with no ";" counts as one item, even if it
         /// holds several lines. For example, "a;;b" and "a;b;" both count 2.
         /// </summary>
-        private int getNumberCondigions(string s) {
+        private int getNumberConditions(string s) {
             if (String.IsNullOrEmpty(s)) return 0;
             if (!s.Contains(";")) return 1;
             return s.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Length;
@@ -109,9 +109,9 @@ namespace CourierPluginSoedReport {
             string[] items = text.Split(new string[] { ";", "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
             string ret = "";
             foreach (string item in items) {
-                string a = item.Trim();
-                if (String.IsNullOrEmpty(a)) continue;
-                ret += a + ";";
+                string trimmed = item.Trim();
+                if (String.IsNullOrEmpty(trimmed)) continue;
+                ret += trimmed + ";";
             }
             return ret;
         }
