@@ -77,7 +77,7 @@ namespace CourierPluginMaintaince
             if (string.IsNullOrEmpty(path)) return;
             if (!File.Exists(path))
             {
-                System.Windows.Forms.MessageBox.Show("Файл не существует", "Ошибка доступа", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                MessageBox.Show("Файл не существует", "Ошибка доступа", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             pathLbl.Text = path;
@@ -98,7 +98,7 @@ namespace CourierPluginMaintaince
                 int currentRow = accountDG.SelectedRows.Count > 0 ? accountDG.SelectedRows[0].Index : -1;
                 if (currentRow < 0)
                 {
-                    System.Windows.Forms.MessageBox.Show("Вы не выбрали ни одного профиля из списка!", "Нет профиля", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                    MessageBox.Show("Вы не выбрали ни одного профиля из списка!", "Нет профиля", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }
                 else
@@ -127,15 +127,15 @@ namespace CourierPluginMaintaince
         /// Maps ABN_CODE to ABN_ID for every abonent. When several abonents share a code, the first
         /// row read wins.
         /// </summary>
-        System.Collections.Generic.Dictionary<string, int> GetAbonentDictionaryWithID()
+        Dictionary<string, int> GetAbonentDictionaryWithID()
         {
 
-            System.Collections.Generic.Dictionary<string, int> dict = new System.Collections.Generic.Dictionary<string, int>();
+            Dictionary<string, int> dict = new Dictionary<string, int>();
 
             DbConnection conn = engine.getDBConnection();
             string SelectSQL = "SELECT ABN_ID, ABN_NAME, ABN_EMAIL, ABN_CODE, ABN_TYPE FROM ABONENTS";
-            System.Data.Common.DbCommand cmd = DBHelper.createCommand(SelectSQL, conn);
-            if (conn.State == System.Data.ConnectionState.Closed)
+            DbCommand cmd = DBHelper.createCommand(SelectSQL, conn);
+            if (conn.State == ConnectionState.Closed)
                 conn.Open();
 
             using (DbDataReader abnReader = cmd.ExecuteReader())
@@ -158,15 +158,15 @@ namespace CourierPluginMaintaince
         /// Словарь организаций по email
         /// </summary>
         /// <returns></returns>
-        System.Collections.Generic.Dictionary<string, int> GetTaxAbnDictionaryWithEmailID()
+        Dictionary<string, int> GetTaxAbnDictionaryWithEmailID()
         {
 
-            System.Collections.Generic.Dictionary<string, int> dict = new System.Collections.Generic.Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+            Dictionary<string, int> dict = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 
             DbConnection conn = engine.getDBConnection();
             string SelectSQL = "SELECT ABN_ID, ABN_NAME, ABN_EMAIL, ABN_CODE, ABN_TYPE FROM ABONENTS WHERE ABN_TYPE='НО'";
-            System.Data.Common.DbCommand cmd = DBHelper.createCommand(SelectSQL, conn);
-            if (conn.State == System.Data.ConnectionState.Closed)
+            DbCommand cmd = DBHelper.createCommand(SelectSQL, conn);
+            if (conn.State == ConnectionState.Closed)
                 conn.Open();
 
             using (DbDataReader abnReader = cmd.ExecuteReader())
@@ -190,14 +190,14 @@ namespace CourierPluginMaintaince
         /// Maps each file name already sent by the given abonent to its state. It runs on the
         /// connection opened by an earlier lookup, since it does not open one itself.
         /// </summary>
-        System.Collections.Generic.Dictionary<string, string> GetDoudleDocsDictionary(int abnID)
+        Dictionary<string, string> GetDoudleDocsDictionary(int abnID)
         {
 
-            System.Collections.Generic.Dictionary<string, string> dict = new System.Collections.Generic.Dictionary<string, string>();
+            Dictionary<string, string> dict = new Dictionary<string, string>();
 
             DbConnection conn = engine.getDBConnection();
             string SelectSQL = "SELECT DOC_FILENAME, DOC_EXT_STATE FROM DOCS WHERE DOC_SENDER_ABN_ID = @ABN_ID";
-            System.Data.Common.DbCommand cmd = DBHelper.createCommand(SelectSQL, conn);
+            DbCommand cmd = DBHelper.createCommand(SelectSQL, conn);
             DBHelper.addWithValue(cmd, "ABN_ID", abnID);
 
             using (DbDataReader abnReader = cmd.ExecuteReader())
@@ -225,10 +225,10 @@ namespace CourierPluginMaintaince
         {
             DbConnection conn = engine.getDBConnection();
             string checkSQL = "SELECT COUNT(*) FROM DOCS";
-            System.Data.Common.DbCommand checkCMD = DBHelper.createCommand(checkSQL, conn);
+            DbCommand checkCMD = DBHelper.createCommand(checkSQL, conn);
             using (conn)
             {
-                if (conn.State == System.Data.ConnectionState.Closed)
+                if (conn.State == ConnectionState.Closed)
                     conn.Open();
 
                 int cnt = (int)checkCMD.ExecuteScalar(); // Есть ли документы в таблице документов.
@@ -332,7 +332,7 @@ namespace CourierPluginMaintaince
             char ds = Path.DirectorySeparatorChar;
             // The account folder is expected at <folder of accounts.ini>\accounts\<account code>.
             // It must hold private.ini, cetax.mdb and a docs subfolder.
-            string accPath = System.IO.Directory.GetParent(path).ToString() + ds + "accounts" + ds + acc.Code;
+            string accPath = Directory.GetParent(path).ToString() + ds + "accounts" + ds + acc.Code;
             if(!Directory.Exists(accPath))
                 throw new Exception("Не найден путь " + accPath);
             string privateIniPath = accPath+ds+"private.ini";
@@ -363,7 +363,7 @@ namespace CourierPluginMaintaince
             // insert.
             if (!abonentsDict.ContainsKey(localAbonent.code))
             {
-                if (System.Windows.Forms.DialogResult.No == System.Windows.Forms.MessageBox.Show("В списке организаций отсутствует локальный НО "+localAbonent.code+", без данной информации невозможно продолжить импорт документов.\r\nЖелаете ли вы создать новую организацию?\r\n\r\nПредупреждение: после автоматического создания необходимо вручную\r\nнастроить некоторые недостающие данные.", "Не зарегистрирован локальный НО", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Warning))
+                if (DialogResult.No == MessageBox.Show("В списке организаций отсутствует локальный НО "+localAbonent.code+", без данной информации невозможно продолжить импорт документов.\r\nЖелаете ли вы создать новую организацию?\r\n\r\nПредупреждение: после автоматического создания необходимо вручную\r\nнастроить некоторые недостающие данные.", "Не зарегистрирован локальный НО", MessageBoxButtons.YesNo, MessageBoxIcon.Warning))
                 {
                     ComitaLogger.warn("Не зарегистрирован локальный НО, пользователь отказался от автоматического создания, импорт документов на это прерван.");
                     return;
@@ -611,7 +611,7 @@ namespace CourierPluginMaintaince
                 }
             }
             GenericArmGUI.hideProgressForm();
-            System.Windows.Forms.MessageBox.Show("Для аккаунта " + acc.Code + "\r\nУспешно импортировано " + accepted + " из " + count + " документов", "Информация по импорту документов.", System.Windows.Forms.MessageBoxButtons.OK);
+            MessageBox.Show("Для аккаунта " + acc.Code + "\r\nУспешно импортировано " + accepted + " из " + count + " документов", "Информация по импорту документов.", MessageBoxButtons.OK);
             ComitaLogger.info("===Окончание импорта документов===");
             ComitaLogger.logfile.Flush();
         }
@@ -626,7 +626,7 @@ namespace CourierPluginMaintaince
             
             if (string.IsNullOrEmpty(path))
             {
-                System.Windows.Forms.MessageBox.Show("Автоматически определить путь до каталога содержащего АРМ НП\r\nне удалось, выберите каталог в ручную.", "Не определен путь",MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                MessageBox.Show("Автоматически определить путь до каталога содержащего АРМ НП\r\nне удалось, выберите каталог в ручную.", "Не определен путь",MessageBoxButtons.OK, MessageBoxIcon.Information);
                 path = GenericArmGUI.showOpenFileDlg("Выберите файл accounts.ini в каталоге старого АРМ НП", "Файл учетных записей|accounts.ini");
                 if (string.IsNullOrEmpty(path))
                 {
