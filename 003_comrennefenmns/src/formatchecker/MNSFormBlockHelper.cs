@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using IKVM.Attributes;
+using com.rennefen.mns.formatchecker.intf;
+using com.rennefen.mns.formatchecker.util;
 
 namespace com.rennefen.mns.formatchecker
 {
@@ -17,12 +19,12 @@ namespace com.rennefen.mns.formatchecker
         protected internal int initLineNum;
 
         [Signature("Lcom/rennefen/mns/formatchecker/util/CaseInsensitiveHashMap<Ljava/lang/String;>;")]
-        protected internal com.rennefen.mns.formatchecker.util.CaseInsensitiveHashMap map;
+        protected internal CaseInsensitiveHashMap map;
 
         [Signature("Ljava/util/List<Lcom/rennefen/mns/formatchecker/intf/IMNSFormatError;>;")]
         protected internal java.util.List log;
 
-        protected internal com.rennefen.mns.formatchecker.intf.IMNSFormatChecker checker;
+        protected internal IMNSFormatChecker checker;
 
         /// <summary>
         /// Gives a 1-based file line for the current position; with initLineNum 10 and
@@ -37,22 +39,22 @@ namespace com.rennefen.mns.formatchecker
          160, 75, 123, 115, 114, 108, 103, 103, 226, 59,
          230, 72
       })]
-        protected internal virtual com.rennefen.mns.formatchecker.util.MNSReqAndValue findMissedRequisite(string name)
+        protected internal virtual MNSReqAndValue findMissedRequisite(string name)
         {
             // Matching on "name:" keeps a longer name that shares the prefix from matching; the
             // case is ignored.
-            string text = name + ":";
+            string prefix = name + ":";
             
             for (int j = currentReqNum; j < lines.size(); j++)
             {
-                string text2 = (string)lines.get(j);
-                if (com.rennefen.mns.formatchecker.util.MNSDocByteArrayReader.startsWithIgnoreCase(text2, text))
+                string line = (string)lines.get(j);
+                if (MNSDocByteArrayReader.startsWithIgnoreCase(line, prefix))
                 {
-                    com.rennefen.mns.formatchecker.util.MNSReqAndValue mNSReqAndValue = new com.rennefen.mns.formatchecker.util.MNSReqAndValue(text2);
+                    MNSReqAndValue reqAndValue = new MNSReqAndValue(line);
                     // Moves the cursor to the found line, so reading continues from there and any
                     // lines skipped over are not checked.
                     currentReqNum = j;
-                    return mNSReqAndValue;
+                    return reqAndValue;
                 }
             }
             return null;
@@ -63,7 +65,7 @@ namespace com.rennefen.mns.formatchecker
          159, 181, 232, 52, 231, 77, 103, 103, 103, 104,
          104
       })]
-        public MNSFormBlockHelper(java.util.List lines, int initLineNum, com.rennefen.mns.formatchecker.util.CaseInsensitiveHashMap map, java.util.List log, com.rennefen.mns.formatchecker.intf.IMNSFormatChecker checker)
+        public MNSFormBlockHelper(java.util.List lines, int initLineNum, CaseInsensitiveHashMap map, java.util.List log, IMNSFormatChecker checker)
         {
             currentReqNum = 0;
             this.lines = lines;
@@ -84,14 +86,14 @@ namespace com.rennefen.mns.formatchecker
         {
             if (currentReqNum >= lines.size())
             {
-                log.add((object)new MNSFormatError(name, "WRONG_STRUCT", "Неожиданный конец блока, ожидался реквизит " + name, getCurrentLineNum()));
+                log.add(new MNSFormatError(name, "WRONG_STRUCT", "Неожиданный конец блока, ожидался реквизит " + name, getCurrentLineNum()));
                 return null;
             }
             
-            com.rennefen.mns.formatchecker.util.MNSReqAndValue mNSReqAndValue = new com.rennefen.mns.formatchecker.util.MNSReqAndValue((string)lines.get(currentReqNum));
+            MNSReqAndValue reqAndValue = new MNSReqAndValue((string)lines.get(currentReqNum));
        
             // Names are compared without regard to case.
-            if (!java.lang.String.instancehelper_equalsIgnoreCase(mNSReqAndValue.getName(), name))
+            if (!java.lang.String.instancehelper_equalsIgnoreCase(reqAndValue.getName(), name))
             {
                 // Types 2 and 3 are optional: when absent, null is returned, nothing is logged and
                 // the cursor stays put for the next requisite.
@@ -99,22 +101,22 @@ namespace com.rennefen.mns.formatchecker
                 {                
                     return null;
                 }               
-                mNSReqAndValue = findMissedRequisite(name);
-                if (mNSReqAndValue == null)
+                reqAndValue = findMissedRequisite(name);
+                if (reqAndValue == null)
                 {
-                    log.add((object)new MNSFormatError(name, "NO_REQ", "Пропущен реквизит " + name, getCurrentLineNum()));
+                    log.add(new MNSFormatError(name, "NO_REQ", "Пропущен реквизит " + name, getCurrentLineNum()));
                     return null;
                 }
                 // The requisite was found later in the block; it is still checked and read, but
                 // logged as out of place.
-                log.add((object)new MNSFormatError(name, "WRONG_ORDER", "Нарушен порядок в блоке: реквизит " + name + " обнаружен не на месте", getCurrentLineNum()));
+                log.add(new MNSFormatError(name, "WRONG_ORDER", "Нарушен порядок в блоке: реквизит " + name + " обнаружен не на месте", getCurrentLineNum()));
             }
-            com.rennefen.mns.formatchecker.intf.IMaskChecker iMaskChecker = null;
+            IMaskChecker maskChecker = null;
             if (map != null)
             {
                 // The header map is filled before the value check, so values that fail the mask
                 // still end up in the map.
-                map.put(mNSReqAndValue.getName(), mNSReqAndValue.getValue());
+                map.put(reqAndValue.getName(), reqAndValue.getValue());
             }
            
             try
@@ -123,7 +125,7 @@ namespace com.rennefen.mns.formatchecker
                 // The mask is trimmed before the cache lookup so masks that differ only in
                 // surrounding whitespace share one checker.
                 mask = com.rennefen.mns.formatchecker.mask.MaskCheckerBuilder.trimMask(mask);
-                iMaskChecker = schemaCache.getCheckerForMask(mask);
+                maskChecker = schemaCache.getCheckerForMask(mask);
                 
             }
             catch (global::System.Exception ex2)
@@ -133,10 +135,10 @@ namespace com.rennefen.mns.formatchecker
                 {
                     throw;
                 }
-                log.add((object)new MNSFormatError(name, "ERROR", "Ошибка построения матчера по маске:" + ex.getMessage(), getCurrentLineNum()));
+                log.add(new MNSFormatError(name, "ERROR", "Ошибка построения матчера по маске:" + ex.getMessage(), getCurrentLineNum()));
                 
             }
-            string value = mNSReqAndValue.getValue();
+            string value = reqAndValue.getValue();
            
             try
             {
@@ -145,13 +147,12 @@ namespace com.rennefen.mns.formatchecker
                 if (mandatoryType != 1 || 0 != java.lang.String.instancehelper_length(value))
                 {
                    
-                    // If building the checker failed above, iMaskChecker is null here; the null
+                    // If building the checker failed above, maskChecker is null here; the null
                     // reference error is caught below and logged as WRONG_VALUE.
-                    string text = iMaskChecker.checkValue(value);
-                    if (text != null)
+                    string error = maskChecker.checkValue(value);
+                    if (error != null)
                     {
-                        string text2 = text;
-                        throw new java.lang.Exception(text2);
+                        throw new java.lang.Exception(error);
                     }
                     
                 }
@@ -163,7 +164,7 @@ namespace com.rennefen.mns.formatchecker
                 {
                     throw;
                 }
-                log.add((object)new MNSFormatError(name, "WRONG_VALUE", "Ошибка в значении реквизита " + name + ": " + ex3.getMessage(), getCurrentLineNum()));
+                log.add(new MNSFormatError(name, "WRONG_VALUE", "Ошибка в значении реквизита " + name + ": " + ex3.getMessage(), getCurrentLineNum()));
             }
             // Advances even after a value error, so one bad line does not shift every requisite
             // after it.
@@ -192,25 +193,24 @@ namespace com.rennefen.mns.formatchecker
       })]
         public virtual bool readExpectedLine(string expectedLine, bool isEndOfBlock)
         {
-            int num = (isEndOfBlock ? 1 : 0);
             if (currentReqNum >= lines.size())
             {
-                log.add((object)new MNSFormatError("", "WRONG_STRUCT", "Неожиданный конец блока, ожидалась строка '" + expectedLine + "'", getCurrentLineNum()));
+                log.add(new MNSFormatError("", "WRONG_STRUCT", "Неожиданный конец блока, ожидалась строка '" + expectedLine + "'", getCurrentLineNum()));
                 return false;
             }
-            string text = (string)lines.get(currentReqNum);
+            string line = (string)lines.get(currentReqNum);
             // A plain case-sensitive comparison, unlike the requisite readers.
-            if (!text.Equals(expectedLine))
+            if (!line.Equals(expectedLine))
             {
-                log.add((object)new MNSFormatError("", "WRONG_VALUE", "Ожидалась строка: '" + expectedLine + "', обнаружено: '" + text + "'", getCurrentLineNum()));
+                log.add(new MNSFormatError("", "WRONG_VALUE", "Ожидалась строка: '" + expectedLine + "', обнаружено: '" + line + "'", getCurrentLineNum()));
                 currentReqNum++;
                 return false;
             }
             // With isEndOfBlock set, this must be the last line; the cursor does not advance on
             // this error.
-            if (num != 0 && currentReqNum < lines.size() - 1)
+            if (isEndOfBlock && currentReqNum < lines.size() - 1)
             {
-                log.add((object)new MNSFormatError("", "WRONG_STRUCT", "Ожидался конец блока, обнаружено: '" + (string)lines.get(currentReqNum) + "'", getCurrentLineNum()));
+                log.add(new MNSFormatError("", "WRONG_STRUCT", "Ожидался конец блока, обнаружено: '" + line + "'", getCurrentLineNum()));
                 return false;
             }
             currentReqNum++;
@@ -223,25 +223,24 @@ namespace com.rennefen.mns.formatchecker
       })]
         public virtual bool readExpectedReqValue(string expectedReq, string expectedValue, bool isEndOfBlock)
         {
-            int num = (isEndOfBlock ? 1 : 0);
-            string text = expectedReq + ":" + expectedValue;
+            string expectedLine = expectedReq + ":" + expectedValue;
             if (currentReqNum >= lines.size())
             {
-                log.add((object)new MNSFormatError("", "WRONG_STRUCT", "Неожиданный конец блока, ожидалась строка '" + text + "'", getCurrentLineNum()));
+                log.add(new MNSFormatError("", "WRONG_STRUCT", "Неожиданный конец блока, ожидалась строка '" + expectedLine + "'", getCurrentLineNum()));
                 return false;
             }
-            string text2 = (string)lines.get(currentReqNum);
+            string line = (string)lines.get(currentReqNum);
             // The name part is compared without regard to case, but the value must keep its exact
             // case; the EndsWith check adds that.
-            if (!java.lang.String.instancehelper_equalsIgnoreCase(text2, text) || !text2.EndsWith(expectedValue, StringComparison.Ordinal))
+            if (!java.lang.String.instancehelper_equalsIgnoreCase(line, expectedLine) || !line.EndsWith(expectedValue, StringComparison.Ordinal))
             {
-                log.add((object)new MNSFormatError("", "WRONG_VALUE", "Ожидалась строка: '" + text + "', обнаружено: '" + text2 + "'", getCurrentLineNum()));
+                log.add(new MNSFormatError("", "WRONG_VALUE", "Ожидалась строка: '" + expectedLine + "', обнаружено: '" + line + "'", getCurrentLineNum()));
                 currentReqNum++;
                 return false;
             }
-            if (num != 0 && currentReqNum < lines.size() - 1)
+            if (isEndOfBlock && currentReqNum < lines.size() - 1)
             {
-                log.add((object)new MNSFormatError("", "WRONG_STRUCT", "Ожидался конец блока, обнаружено: '" + (string)lines.get(currentReqNum) + "'", getCurrentLineNum()));
+                log.add(new MNSFormatError("", "WRONG_STRUCT", "Ожидался конец блока, обнаружено: '" + line + "'", getCurrentLineNum()));
                 return false;
             }
             currentReqNum++;
