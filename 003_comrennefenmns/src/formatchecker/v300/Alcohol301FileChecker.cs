@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using IKVM.Attributes;
+using com.rennefen.mns.formatchecker.intf;
+using com.rennefen.mns.formatchecker.util;
 
 namespace com.rennefen.mns.formatchecker.v300
 {
@@ -9,7 +11,7 @@ namespace com.rennefen.mns.formatchecker.v300
         [LineNumberTable(new byte[] {
          159, 168, 105
       })]
-        public Alcohol301FileChecker(com.rennefen.mns.formatchecker.util.MNSDocByteArrayReader reader, com.rennefen.mns.formatchecker.intf.IMNSFormatChecker checker, string majorVersion) : base(reader, checker, majorVersion)
+        public Alcohol301FileChecker(MNSDocByteArrayReader reader, IMNSFormatChecker checker, string majorVersion) : base(reader, checker, majorVersion)
         {
         }
 
@@ -26,27 +28,27 @@ namespace com.rennefen.mns.formatchecker.v300
          114, 114, 114, 114, 114
       })]
         [Signature("(Ljava/util/List<Lcom/rennefen/mns/formatchecker/intf/IMNSFormatError;>;)Lcom/rennefen/mns/formatchecker/util/CaseInsensitiveHashMap<Ljava/lang/String;>;")]
-        protected internal override com.rennefen.mns.formatchecker.util.CaseInsensitiveHashMap readMainHeader(java.util.List log)
+        protected internal override CaseInsensitiveHashMap readMainHeader(java.util.List log)
         {
-            fileHeaderInfo = new com.rennefen.mns.formatchecker.util.CaseInsensitiveHashMap();
+            fileHeaderInfo = new CaseInsensitiveHashMap();
             // The line number is taken before reading the block so it points at the block's first
             // line.
             int lineNum = reader.getLineNum();
-            java.util.List list = reader.readNextBlock();
-            MNSFormBlockHelper mNSFormBlockHelper = new MNSFormBlockHelper(list, lineNum, fileHeaderInfo, log, checker);
+            java.util.List block = reader.readNextBlock();
+            MNSFormBlockHelper helper = new MNSFormBlockHelper(block, lineNum, fileHeaderInfo, log, checker);
             // The requisites must come in this order; mandatory type 0 means required with a mask
             // check, 1 lets the value be empty, 2 lets the requisite be absent.
-            mNSFormBlockHelper.readExpectedRequisite("ИдФайл", 0, "I1(35)");
-            mNSFormBlockHelper.readExpectedRequisite("ТипИнф", 0, "K(7)");
-            mNSFormBlockHelper.readExpectedRequisite("ВерсФорм", 0, "N(4.2)");
-            mNSFormBlockHelper.readExpectedRequisite("ИдПол", 0, "K(4)");
-            mNSFormBlockHelper.readExpectedRequisite("ВерсПрог", 2, "T(40)");
-            string text2 = mNSFormBlockHelper.readExpectedRequisite("КолДок", 0, "N(3)");
+            helper.readExpectedRequisite("ИдФайл", 0, "I1(35)");
+            helper.readExpectedRequisite("ТипИнф", 0, "K(7)");
+            helper.readExpectedRequisite("ВерсФорм", 0, "N(4.2)");
+            helper.readExpectedRequisite("ИдПол", 0, "K(4)");
+            helper.readExpectedRequisite("ВерсПрог", 2, "T(40)");
+            string docNum = helper.readExpectedRequisite("КолДок", 0, "N(3)");
             try
             {
                 // A null value (requisite missing) also ends up in the catch, so the error is
                 // logged twice, and docNumClaimed keeps its previous value.
-                docNumClaimed = java.lang.Integer.parseInt(text2);
+                docNumClaimed = java.lang.Integer.parseInt(docNum);
             }
             catch (global::System.Exception ex3)
             {
@@ -56,13 +58,13 @@ namespace com.rennefen.mns.formatchecker.v300
                 }
                 // getCurrentLineNum1 points at the КолДок line just read, since the cursor has
                 // already moved past it.
-                log.add((object)new MNSFormatError("КолДок", "WRONG_VALUE", "Значение КолДок '" + text2 + "' должно быть целым числом >=1", mNSFormBlockHelper.getCurrentLineNum1()));
+                log.add(new MNSFormatError("КолДок", "WRONG_VALUE", "Значение КолДок '" + docNum + "' должно быть целым числом >=1", helper.getCurrentLineNum1()));
             }
-            mNSFormBlockHelper.readExpectedRequisite("НаимОтпрЮЛ", 0, "T(1000)");
-            mNSFormBlockHelper.readExpectedRequisite("ТелОтпр", 1, "T(20)");
-            mNSFormBlockHelper.readExpectedRequisite("EmailОтпр", 2, "T(45)");
-            mNSFormBlockHelper.readExpectedRequisite("ДолжнОтпр", 2, "T(45)");
-            mNSFormBlockHelper.readExpectedRequisite("ФИООтпр", 2, "T2(60),T2(60),T2(60)");
+            helper.readExpectedRequisite("НаимОтпрЮЛ", 0, "T(1000)");
+            helper.readExpectedRequisite("ТелОтпр", 1, "T(20)");
+            helper.readExpectedRequisite("EmailОтпр", 2, "T(45)");
+            helper.readExpectedRequisite("ДолжнОтпр", 2, "T(45)");
+            helper.readExpectedRequisite("ФИООтпр", 2, "T2(60),T2(60),T2(60)");
             return fileHeaderInfo;
         }
     }
