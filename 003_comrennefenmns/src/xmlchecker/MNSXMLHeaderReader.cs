@@ -34,8 +34,8 @@ namespace com.rennefen.mns.xmlchecker
         protected internal string senderINN;
         protected internal string payerName;
         protected internal string signerFIO;
-        private string @signerType;
-        private string @senderType;
+        private string signerType;
+        private string senderType;
         protected internal string docPredst;
         protected internal StringBuilder valueBuilder;
         protected internal string stopTag;
@@ -91,8 +91,8 @@ namespace com.rennefen.mns.xmlchecker
                 }
                 // The early-stop sentinel surfaces here as a parse error; only that exact message
                 // counts as success, and any other failure is printed and returns false.
-                bool flag = String.instancehelper_equals(errorMsg, "STOPPED ОК");
-                if (!flag)
+                bool stopped = String.instancehelper_equals(errorMsg, STOPPED_OK);
+                if (!stopped)
                 {
                     java.lang.System.@out.println(errorMsg);
                 }
@@ -109,7 +109,7 @@ namespace com.rennefen.mns.xmlchecker
                         throw;
                     }
                 }
-                return flag;
+                return stopped;
             }
             try
             {
@@ -214,7 +214,7 @@ namespace com.rennefen.mns.xmlchecker
                     throw;
                 }
             }
-            int num = 0;
+            bool found = false;
             if (docSchema != null)
             {
                 string version = docSchema.getVersion();
@@ -224,10 +224,10 @@ namespace com.rennefen.mns.xmlchecker
                 {
                     formatVersion = formatVersionAttr;
                     defaultSchemaFileName = docSchema.getXsdSchemaName();
-                    num = 1;
+                    found = true;
                 }
             }
-            if (num == 0 && !ignoreSPPDFErrors)
+            if (!found && !ignoreSPPDFErrors)
             {
                 string msg = "Не удалось найти схему для документа КНД " + knd + ", версией формата " + formatVersionAttr + " и периодом отчетности 50.";
                 throw new SAXException(msg);
@@ -241,7 +241,7 @@ namespace com.rennefen.mns.xmlchecker
             // The end date is passed for both period bounds, so a format is matched by the period
             // end only.
             List list = formatCache.findSuitableFormatVersionForPeriod(knd, end, end);
-            int num = 0;
+            bool found = false;
             if (list.size() > 0)
             {
                 for (int i = 0; i < list.size(); i++)
@@ -256,7 +256,7 @@ namespace com.rennefen.mns.xmlchecker
                     }
                     formatVersion = version;
                     defaultSchemaFileName = ((IMNSDocSchema)list.get(i)).getXsdSchemaName();
-                    num = 1;
+                    found = true;
                     if (formatVersionAttr != null && !String.instancehelper_isEmpty(formatVersionAttr) && String.instancehelper_endsWith(formatVersionAttr, version))
                     {
                         break;
@@ -268,7 +268,7 @@ namespace com.rennefen.mns.xmlchecker
                 {
                     formatVersionAttr = formatVersion;
                 }
-                if (num == 0 && !ignoreSPPDFErrors)
+                if (!found && !ignoreSPPDFErrors)
                 {
                     string msg = "Не удалось найти схему для документа КНД " + knd + " и периодом отчетности с " + sdf.format(start) + " по " + sdf.format(end) + ".";
                     throw new SAXException(msg);
@@ -412,16 +412,16 @@ namespace com.rennefen.mns.xmlchecker
                     // for example, a run in 2025 yields "2024".
                     if (knd == null || (String.instancehelper_length(knd) == 0 && (periodYear == null || String.instancehelper_length(periodYear) == 0)))
                     {
-                        GregorianCalendar gregorianCalendar = new GregorianCalendar();
-                        gregorianCalendar.add(Calendar.YEAR, -1);
-                        periodYear = "" + gregorianCalendar.get(Calendar.YEAR);
+                        GregorianCalendar calendar = new GregorianCalendar();
+                        calendar.add(Calendar.YEAR, -1);
+                        periodYear = "" + calendar.get(Calendar.YEAR);
                     }
                     else if (String.instancehelper_equals(knd, "1176004") || String.instancehelper_equals(knd, "1110017"))
                     {
                         if (periodYear == null || String.instancehelper_length(periodYear) == 0)
                         {
-                            GregorianCalendar gregorianCalendar2 = new GregorianCalendar();
-                            periodYear = "" + gregorianCalendar2.get(Calendar.YEAR);
+                            GregorianCalendar calendar = new GregorianCalendar();
+                            periodYear = "" + calendar.get(Calendar.YEAR);
                             if (String.instancehelper_equals(knd, "1110017"))
                             {
                                 stopTag = "СвКонтракт1";
@@ -568,8 +568,8 @@ namespace com.rennefen.mns.xmlchecker
                     throw;
                 }
                 StackTraceElement[] stackTrace = elementError.getStackTrace();
-                string msg2 = "Ошибка при разборе реквизита (открытие тэга) " + sName + ": " + elementError.getMessage() + " в " + stackTrace[0].toString();
-                throw new SAXException(msg2, elementError);
+                string msg = "Ошибка при разборе реквизита (открытие тэга) " + sName + ": " + elementError.getMessage() + " в " + stackTrace[0].toString();
+                throw new SAXException(msg, elementError);
             }
             parents.add(sName);
             // The stop check runs after the element is pushed and after its attributes are read,
@@ -598,9 +598,8 @@ namespace com.rennefen.mns.xmlchecker
                         currentDoc.setPayerKPP(kpp);
                     }
                     // Throwing this sentinel is the only way to stop a SAX parse early;
-                    // parseHeaders recognises the exact message and reports success, so the text
-                    // must stay identical to STOPPED_OK.
-                    throw new SAXException("STOPPED ОК");
+                    // parseHeaders recognises the exact message and reports success.
+                    throw new SAXException(STOPPED_OK);
                 }
             }
         }
@@ -635,7 +634,7 @@ namespace com.rennefen.mns.xmlchecker
                 // Closing СлЧаст ends the parse even if no stop tag was reached.
                 if (String.instancehelper_equals(sName, "СлЧаст"))
                 {
-                    throw new SAXException("STOPPED ОК");
+                    throw new SAXException(STOPPED_OK);
                 }
                 if (String.instancehelper_equals(sName, "GUID") || String.instancehelper_equals(sName, "НомФайл"))
                 {
@@ -700,9 +699,9 @@ namespace com.rennefen.mns.xmlchecker
                 }
                 // The sentinel is rethrown unchanged so the outer handler does not wrap it into an
                 // ordinary error message.
-                if (String.instancehelper_equals(elementError.getMessage(), "STOPPED ОК"))
+                if (String.instancehelper_equals(elementError.getMessage(), STOPPED_OK))
                 {
-                    throw new SAXException("STOPPED ОК");
+                    throw new SAXException(STOPPED_OK);
                 }
                 StackTraceElement[] stackTrace = elementError.getStackTrace();
                 string msg = "Ошибка при разборе реквизита (закрытие тэга) " + sName + ": " + elementError.getMessage() + " в " + stackTrace[0].toString();
@@ -832,9 +831,7 @@ namespace com.rennefen.mns.xmlchecker
 
         public virtual void setIgnoreSPPDFErrors(bool ignoreSPPDFErrors)
         {
-            // Converting through an int does not change the value.
-            int num = (ignoreSPPDFErrors ? 1 : 0);
-            this.ignoreSPPDFErrors = num != 0;
+            this.ignoreSPPDFErrors = ignoreSPPDFErrors;
         }
 
         public virtual void setTypeInfo(string typeInfo)
@@ -910,13 +907,13 @@ namespace com.rennefen.mns.xmlchecker
             this.formatCache = formatCache;
             try
             {
-                SAXParserFactory instance = SAXParserFactory.newInstance();
-                instance.setNamespaceAware(true);
+                SAXParserFactory factory = SAXParserFactory.newInstance();
+                factory.setNamespaceAware(true);
                 // External entities are turned off, so a header cannot pull in outside content
                 // while it is read.
-                instance.setFeature("http://xml.org/sax/features/external-general-entities", false);
-                instance.setFeature("http://xml.org/sax/features/external-parameter-entities", false);
-                saxParser = instance.newSAXParser();
+                factory.setFeature("http://xml.org/sax/features/external-general-entities", false);
+                factory.setFeature("http://xml.org/sax/features/external-parameter-entities", false);
+                saxParser = factory.newSAXParser();
             }
             catch (System.Exception ex)
             {
