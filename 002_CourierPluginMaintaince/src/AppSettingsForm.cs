@@ -324,12 +324,11 @@ namespace CourierPluginMaintaince
 
         private void useProxyComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // True for auto and yes, and in that case the proxy fields are enabled, despite the
-            // variable name.
-            bool pDisableControls = (useProxyComboBox.SelectedIndex < 2);
-            proxyHostTextBox.Enabled = pDisableControls;
-            proxyLoginTextBox.Enabled = pDisableControls;
-            proxyPwdTextBox.Enabled = pDisableControls;
+            // True for auto and yes, and in that case the proxy fields are enabled.
+            bool pEnableControls = (useProxyComboBox.SelectedIndex < 2);
+            proxyHostTextBox.Enabled = pEnableControls;
+            proxyLoginTextBox.Enabled = pEnableControls;
+            proxyPwdTextBox.Enabled = pEnableControls;
         }
 
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
