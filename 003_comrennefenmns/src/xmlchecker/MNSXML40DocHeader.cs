@@ -212,30 +212,30 @@ namespace com.rennefen.mns.xmlchecker
             // The year alone is a placeholder; the readable text at the end replaces it.
             this.setPeriod(year);
             this.periodCodeFormatXML = per;
-            int num;
+            int periodNum;
             if (!per.Equals("") && !per.Equals("34"))
             {
                 if (per.StartsWith("0", System.StringComparison.Ordinal))
                 {
                     // parseInt may throw on a non-numeric suffix here; only the last branch
                     // catches errors.
-                    num = java.lang.Integer.parseInt(per.Substring(1));
+                    periodNum = java.lang.Integer.parseInt(per.Substring(1));
                     // Zero or negative numbers are clamped to 1 in these three branches.
-                    this.setPeriodNum(num <= 0 ? 1 : num);
+                    this.setPeriodNum(periodNum <= 0 ? 1 : periodNum);
                     this.setPeriodType(1);
                 }
                 else if (per.StartsWith("1", System.StringComparison.Ordinal))
                 {
                     // Codes starting with "1" are parsed whole, so "12" gives month 12 rather than
                     // 2.
-                    num = java.lang.Integer.parseInt(per);
-                    this.setPeriodNum(num <= 0 ? 1 : num);
+                    periodNum = java.lang.Integer.parseInt(per);
+                    this.setPeriodNum(periodNum <= 0 ? 1 : periodNum);
                     this.setPeriodType(1);
                 }
                 else if (per.StartsWith("2", System.StringComparison.Ordinal))
                 {
-                    num = java.lang.Integer.parseInt(per.Substring(1));
-                    this.setPeriodNum(num <= 0 ? 1 : num);
+                    periodNum = java.lang.Integer.parseInt(per.Substring(1));
+                    this.setPeriodNum(periodNum <= 0 ? 1 : periodNum);
                     this.setPeriodType(3);
                 }
                 else if (!per.Equals("30") && !per.Equals("31"))
@@ -254,18 +254,18 @@ namespace com.rennefen.mns.xmlchecker
                     {
                         // An unparsable code leaves periodNum 0 with the custom type; the error
                         // goes to stderr only.
-                        num = 0;
+                        periodNum = 0;
 
                         try
                         {
-                            num = java.lang.Integer.parseInt(per);
+                            periodNum = java.lang.Integer.parseInt(per);
                         }
                         catch (java.lang.Exception)
                         {
                             java.lang.System.err.println("Ошибка парсинга кода периода отчетности '" + per + "'");
                         }
 
-                        this.setPeriodNum(num);
+                        this.setPeriodNum(periodNum);
                         this.setPeriodType(XML_STUPID_CUSTOM_TYPE);
                     }
                 }
