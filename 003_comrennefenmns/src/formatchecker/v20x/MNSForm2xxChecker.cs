@@ -24,8 +24,8 @@ namespace com.rennefen.mns.formatchecker.v20x
         {
             string periodCode = getReqValue("ПерОтч"), periodType = getReqValue("ТипПер"), year = getReqValue("ОтчГод");
             checkPeriodCodeAndType(periodCode, periodType);
-            int num = periodCode == null || periodCode.Length == 0 ? 1 : java.lang.Integer.parseInt(periodCode), type = java.lang.Integer.parseInt(periodType), y = java.lang.Integer.parseInt(year);
-            checkFormatPeriodCommon(MNSPeriodHelper.getPeriodStart(num, type, y), MNSPeriodHelper.getPeriodEnd(num, type, y), schema, checker.getSchemaCache());
+            int periodNum = periodCode == null || periodCode.Length == 0 ? 1 : java.lang.Integer.parseInt(periodCode), type = java.lang.Integer.parseInt(periodType), y = java.lang.Integer.parseInt(year);
+            checkFormatPeriodCommon(MNSPeriodHelper.getPeriodStart(periodNum, type, y), MNSPeriodHelper.getPeriodEnd(periodNum, type, y), schema, checker.getSchemaCache());
         }
 
         /// <summary>Блок начинается с КНД - это заголовок следующей формы: ридер возвращается к его началу.</summary>
