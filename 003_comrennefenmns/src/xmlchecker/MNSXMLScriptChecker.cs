@@ -86,11 +86,11 @@ namespace com.rennefen.mns.xmlchecker
                         // Each line is trimmed before being added, so padded and unpadded forms
                         // count as the same value; blank lines add an empty string to the set.
                         text = java.lang.String.instancehelper_trim(text);
-                        hashSet.add((object)text);
+                        hashSet.add(text);
                     }
                     // The set is cached before the reader closes; if close throws, the list stays
                     // cached even though this call returns null.
-                    globalLOVs.put((object)refName, (object)hashSet);
+                    globalLOVs.put(refName, hashSet);
                     bufferedReader.close();
                     return hashSet;
                 }
@@ -210,16 +210,14 @@ namespace com.rennefen.mns.xmlchecker
         {
             // Context.enter binds a Rhino context to the calling thread, so scripts must run and
             // exitContext must be called on this same thread.
-            org.mozilla.javascript.Context context = org.mozilla.javascript.Context.enter();
-            cx = context;
+            cx = org.mozilla.javascript.Context.enter();
             scope = cx.initStandardObjects();
             // The script class must be registered in the scope before newObject can construct it
             // by name.
             org.mozilla.javascript.ScriptableObject.defineClass(scope, ikvm.@internal.ClassLiteral<MNSJSChecker>.Value);
-            object[] array = new object[1] { this };
             // The constructor argument is this checker, which gives the script object a way back
             // to the getters.
-            jsChecker = cx.newObject(scope, "MNSJSChecker", array);
+            jsChecker = cx.newObject(scope, "MNSJSChecker", new object[] { this });
             scope.put("jsChecker", scope, jsChecker);
         }
 
@@ -314,10 +312,10 @@ namespace com.rennefen.mns.xmlchecker
         public virtual MNSXMLTagScript getTagScript(string sName, java.util.List tagChain)
         {
             // A script registered under the bare tag name takes priority over any full-path entry.
-            MNSXMLTagScript mNSXMLTagScript = (MNSXMLTagScript)tagScripts.get(sName);
-            if (mNSXMLTagScript != null)
+            MNSXMLTagScript tagScript = (MNSXMLTagScript)tagScripts.get(sName);
+            if (tagScript != null)
             {
-                return mNSXMLTagScript;
+                return tagScript;
             }
             // Builds "chain/.../sName" with the chain in order; for chain [Файл, Документ] and
             // sName "Сведения" the key is "Файл/Документ/Сведения".
@@ -387,9 +385,9 @@ namespace com.rennefen.mns.xmlchecker
             attrs = null;
             tagValue = null;
             xmlFile = null;
-            listsOfValues = (java.util.Map)new java.util.HashMap();
-            importantTags = (java.util.Set)new java.util.HashSet();
-            tagScripts = (java.util.Map)new java.util.HashMap();
+            listsOfValues = new java.util.HashMap();
+            importantTags = new java.util.HashSet();
+            tagScripts = new java.util.HashMap();
         }
 
         public virtual void setImportantTags(java.util.Set importantTags)
@@ -444,7 +442,7 @@ namespace com.rennefen.mns.xmlchecker
         {
             // Created once per process; entries are never removed, so a list file changed on disk
             // is not reread.
-            globalLOVs = (java.util.Map)new java.util.HashMap();
+            globalLOVs = new java.util.HashMap();
         }
     }
 }
