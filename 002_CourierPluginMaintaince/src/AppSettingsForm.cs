@@ -73,7 +73,7 @@ namespace CourierPluginMaintaince
             checkCRLOnlineBox.Checked = engine.CheckCRLOnline;
             // int.Parse throws on a non-numeric value. The stored number must also lie inside the
             // NumericUpDown range (minimum 1, default maximum 100), or setting Value throws.
-            WarnExireCertDays.Value = (decimal)int.Parse(engine.getSetting("Cryptography", "CheckCertExpirationBefore", "14"));
+            WarnExireCertDays.Value = int.Parse(engine.getSetting("Cryptography", "CheckCertExpirationBefore", "14"));
             CheckXMLPath.Text = CourierEngine.Instance.CheckXmlPath;
             // Only a literal "false", in any case, turns CheckXML off, so a missing key leaves it
             // on. The flags below need an exact lowercase "true".
@@ -291,11 +291,10 @@ namespace CourierPluginMaintaince
 
         private void chooseCertificate(TextBox tb)
         {
-            MelveLin.GUI.SelectCertificateForm scf = new SelectCertificateForm();
+            SelectCertificateForm scf = new SelectCertificateForm();
             X509Certificate2 pcert = scf.showSelectSingleDialog(StoreName.AddressBook, StoreLocation.CurrentUser);
             if (pcert != null)
             {
-                Dictionary<string, string> d = LANLENOR.ASN1Parser.parse(pcert.Subject);
                 tb.Text = getCertDescription(pcert);
                 tb.Tag = pcert;
             }
@@ -306,7 +305,7 @@ namespace CourierPluginMaintaince
             FolderBrowserDialog FBD = new FolderBrowserDialog();
             FBD.SelectedPath = CheckXMLPath.Text;
             FBD.Description = "Укажите каталог, в котором расположена программа CheckXML";
-            if (FBD.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if (FBD.ShowDialog() == DialogResult.OK)
             {
                 string path = FBD.SelectedPath;
                 // The folder is accepted only if it contains CheckXML.exe. Otherwise the old path

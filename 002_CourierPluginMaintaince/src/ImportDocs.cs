@@ -293,7 +293,6 @@ namespace CourierPluginMaintaince
         /// </summary>
         internal static Dictionary<string, string> ReadBlockFromConfig(string path, string blockName)
         {
-            char ds = Path.DirectorySeparatorChar;
             string[] lines = File.ReadAllLines(path,Encoding.GetEncoding(1251));
             Dictionary<string, string> dict = new Dictionary<string, string>();
             bool find = false;
