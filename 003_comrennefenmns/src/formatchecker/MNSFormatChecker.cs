@@ -48,11 +48,11 @@ namespace com.rennefen.mns.formatchecker
             FileInputStream fis = new FileInputStream(file);
             int flen = (int) file.length();
             byte[] content = new byte[flen];
-            int vv = 0;
+            int offset = 0;
             while (fis.available() > 0)
             {
-                int ff = fis.read(content, vv, flen - vv);
-                vv = vv + ff;
+                int count = fis.read(content, offset, flen - offset);
+                offset = offset + count;
             }
             try
             {
@@ -68,7 +68,7 @@ namespace com.rennefen.mns.formatchecker
             }
 
             // Each call replaces the reader, so one instance checks one file at a time.
-            reader = new com.rennefen.mns.formatchecker.util.MNSDocByteArrayReader(content);
+            reader = new MNSDocByteArrayReader(content);
             return checkDocument();
         }
 
@@ -86,7 +86,7 @@ namespace com.rennefen.mns.formatchecker
         [IKVM.Attributes.Signature("([B)Ljava/util/List<Lcom/rennefen/mns/formatchecker/intf/IMNSFormatError;>;")]
         public virtual List checkDocFile(byte[] content)
         {
-            reader = new com.rennefen.mns.formatchecker.util.MNSDocByteArrayReader(content);
+            reader = new MNSDocByteArrayReader(content);
             return checkDocument();
         }
 
@@ -199,7 +199,7 @@ namespace com.rennefen.mns.formatchecker
         public MNSFormatChecker(string xDescFolder)
         {
             this.xDescFolder = xDescFolder;
-            schemaCache = new com.rennefen.mns.formatchecker.MNSFormatCache(xDescFolder);
+            schemaCache = new MNSFormatCache(xDescFolder);
             schemaCache.loadLifespan();
         }
 
@@ -210,7 +210,7 @@ namespace com.rennefen.mns.formatchecker
         public MNSFormatChecker(string xDescFolder, bool useLovs, bool useOrder, bool useLifeSpan)
         {
             this.xDescFolder = xDescFolder;
-            schemaCache = new com.rennefen.mns.formatchecker.MNSFormatCache(xDescFolder);
+            schemaCache = new MNSFormatCache(xDescFolder);
             if (useLifeSpan)
                 schemaCache.loadLifespan();
         }
@@ -229,7 +229,7 @@ namespace com.rennefen.mns.formatchecker
         public virtual List checkDocument(string docstr)
         {
             // The string is encoded as CP866 to match the reader's readLineCP866 decoding.
-            reader = new com.rennefen.mns.formatchecker.util.MNSDocByteArrayReader(System.Text.Encoding.GetEncoding(866).GetBytes(docstr));
+            reader = new MNSDocByteArrayReader(System.Text.Encoding.GetEncoding(866).GetBytes(docstr));
             return checkDocument();
         }
 
