@@ -17,7 +17,7 @@ namespace MelveLin.mns.checker
     {
         protected internal string xDescFolder = "XDesc";
 
-        internal com.rennefen.mns.formatchecker.MNSFormatChecker checker = null;
+        internal MNSFormatChecker checker = null;
         /// <summary>
         /// Turns the checker's error list into an array. A null or empty list gives null, so
         /// callers read null as "no errors".
@@ -114,10 +114,10 @@ namespace MelveLin.mns.checker
         {
             // The list starts empty so the catch block has a list to add to when checkDocFile
             // throws before the assignment.
-            java.util.List formatErrors = new ArrayList();
+            List formatErrors = new ArrayList();
             try
             {
-                formatErrors = (java.util.List)checker.checkDocFile(filename);
+                formatErrors = checker.checkDocFile(filename);
                 // Header info and digest are stored only on success. After an exception they keep
                 // the values from the previous successful file.
                 this.lastFileHeaderInfo = checker.getFileHeaderInfo();
@@ -145,7 +145,7 @@ namespace MelveLin.mns.checker
             List formatErrors = new ArrayList();
             try
             {
-                formatErrors = (List)checker.checkDocFile(content);
+                formatErrors = checker.checkDocFile(content);
                 this.lastFileHeaderInfo = checker.getFileHeaderInfo();
                 lastMNSFileInfo = checker.getFileDigest();
             }
@@ -174,7 +174,7 @@ namespace MelveLin.mns.checker
         protected internal XSDSchemaCache xsdCache = null;
 
         /// <summary>** schema cache ***** </summary>
-        protected internal com.rennefen.mns.formatchecker.MNSFormatCache schemaCache = null;
+        protected internal MNSFormatCache schemaCache = null;
 
         /// <summary> lastFileHeaderInfo - для получения errFile из распарсенного файла по необходимости </summary>
         [IKVM.Attributes.Signature("Ljava/util/Map<Ljava/lang/String;Ljava/lang/String;>;")]
