@@ -97,14 +97,14 @@ namespace com.rennefen.mns.formatchecker
         {
             // With this constructor, getFileDigest returns an empty digest rather than null before
             // any check.
-            digest = new com.rennefen.mns.formatchecker.doc.SimpleMNSFileInfo(new com.rennefen.mns.formatchecker.util.CaseInsensitiveHashMap());
+            digest = new SimpleMNSFileInfo(new CaseInsensitiveHashMap());
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
         public BasicMNSFileChecker(MNSDocByteArrayReader reader, IMNSFormatChecker checker, string majorVersion)
         {
-            fileHeaderInfo = new com.rennefen.mns.formatchecker.util.CaseInsensitiveHashMap();
+            fileHeaderInfo = new CaseInsensitiveHashMap();
             this.reader = reader;
             this.checker = checker;
             this.majorVersion = majorVersion;
@@ -128,7 +128,7 @@ namespace com.rennefen.mns.formatchecker
         {
             log = new ArrayList(1);
             fileHeaderInfo = readMainHeader(log);
-            digest = new com.rennefen.mns.formatchecker.doc.SimpleMNSFileInfo(fileHeaderInfo);
+            digest = new SimpleMNSFileInfo(fileHeaderInfo);
             while (true)
             {
                 // peek, not read: the per-document checker must see the document's first line
@@ -143,7 +143,7 @@ namespace com.rennefen.mns.formatchecker
                 GenericMNSFormChecker docChecker = getDocChecker();
                 try
                 {
-                    log.addAll((Collection)docChecker.checkFormat());
+                    log.addAll(docChecker.checkFormat());
                     digest.getPayers().add(docChecker.getPayerInfo());
                 }
                 catch (System.Exception ee)
