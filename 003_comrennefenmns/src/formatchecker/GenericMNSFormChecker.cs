@@ -408,7 +408,7 @@ namespace com.rennefen.mns.formatchecker
 		
 		/// <summary> Определяет соответствующие форме версии фомата для полученных параметров из нескольких подходящих
 		/// </summary>
-		protected internal static System.String generateRemarkOnSuitableVersions(System.String knd, java.util.Date start, java.util.Date finish, com.rennefen.mns.formatchecker.MNSFormatCache mnsFormatCache)
+		protected internal static System.String generateRemarkOnSuitableVersions(System.String knd, java.util.Date start, java.util.Date finish, MNSFormatCache mnsFormatCache)
 		{
 			java.util.List list = findSuitableFormatVersionForPeriod(knd, start, finish, mnsFormatCache);
 			if (list.size() == 0)
@@ -424,7 +424,7 @@ namespace com.rennefen.mns.formatchecker
 			return remark;
 		}
 		
-		public static java.util.List findSuitableFormatVersionForPeriod(string knd, java.util.Date start, java.util.Date finish, com.rennefen.mns.formatchecker.MNSFormatCache mnsFormatCache)
+		public static java.util.List findSuitableFormatVersionForPeriod(string knd, java.util.Date start, java.util.Date finish, MNSFormatCache mnsFormatCache)
 		{
 			java.util.List res = mnsFormatCache.findSuitableFormatVersionForPeriod(knd, start, finish);
 			return res;
@@ -536,8 +536,7 @@ namespace com.rennefen.mns.formatchecker
 		public static int getCondType(bool condition)
 		{
 			// This maps true to 2 and false to 0; 1 is never returned.
-			int reqType = condition?1:0;
-			if (reqType == 0)
+			if (!condition)
 				return 0;
 			else
 				return 2;
