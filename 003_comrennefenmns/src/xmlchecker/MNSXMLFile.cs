@@ -20,15 +20,15 @@ namespace com.rennefen.mns.xmlchecker
         static MNSXMLFile()
         {
         showStatsMode = false;
-        javax.xml.parsers.SAXParserFactory factory = javax.xml.parsers.SAXParserFactory.newInstance();
-        ((javax.xml.parsers.SAXParserFactory)factory).setNamespaceAware(true);
+        SAXParserFactory factory = SAXParserFactory.newInstance();
+        factory.setNamespaceAware(true);
         try
         {
             // External general and parameter entities are turned off, so the parser does not load
             // content outside the file.
             factory.setFeature("http://xml.org/sax/features/external-general-entities", false);
             factory.setFeature("http://xml.org/sax/features/external-parameter-entities", false);
-            MNSXMLFile.defaultSAXParser = ((javax.xml.parsers.SAXParserFactory)factory).newSAXParser();
+            MNSXMLFile.defaultSAXParser = factory.newSAXParser();
         }
         catch (Exception ex)
         {
@@ -65,7 +65,7 @@ namespace com.rennefen.mns.xmlchecker
         /// Runs only for tags in importantRequisites, which starts empty. Subclasses add their tags
         /// and override this.
         /// </summary>
-        protected internal virtual void processStartElement(string sName, org.xml.sax.Attributes attrs)
+        protected internal virtual void processStartElement(string sName, Attributes attrs)
         {
         }
         /// <summary>
@@ -130,7 +130,7 @@ namespace com.rennefen.mns.xmlchecker
         /// Returns "" both for a missing attribute and for any failure reading it, so callers
         /// cannot tell these cases apart.
         /// </summary>
-        public static string getAttrValueSafe(org.xml.sax.Attributes attrs, string key)
+        public static string getAttrValueSafe(Attributes attrs, string key)
         {
         try
         {
@@ -150,7 +150,7 @@ namespace com.rennefen.mns.xmlchecker
         /// A missing or non-integer value gives 0. For example, "12a" gives 0, and so does
         /// "2147483648", which is outside the int range.
         /// </summary>
-        public static int getAttrIntValueSafe(org.xml.sax.Attributes attrs, string key)
+        public static int getAttrIntValueSafe(Attributes attrs, string key)
         {
         try
         {
@@ -169,7 +169,7 @@ namespace com.rennefen.mns.xmlchecker
         /// <summary>
         /// Same as the two-argument form, but a missing or bad value gives defaultValue.
         /// </summary>
-        public static int getAttrIntValueSafe(org.xml.sax.Attributes attrs, string key, int defaultValue)
+        public static int getAttrIntValueSafe(Attributes attrs, string key, int defaultValue)
         {
         try
         {
@@ -189,7 +189,7 @@ namespace com.rennefen.mns.xmlchecker
 	{
 		"org.xml.sax.SAXException"
 	})]
-        public override void startElement(string namespaceURI, string sName, string qName, org.xml.sax.Attributes attrs)
+        public override void startElement(string namespaceURI, string sName, string qName, Attributes attrs)
         {
             // startElement and the other content callbacks receive events only after the
             // ValidatorHandler has passed them on, so the schema has already seen each tag when
@@ -268,7 +268,7 @@ namespace com.rennefen.mns.xmlchecker
             // than assigned.
             this.valueBuilder.append(buf, offset, len);
         }
-        public override void warning(org.xml.sax.SAXParseException e)
+        public override void warning(SAXParseException e)
         {
             int column = e.getColumnNumber();
             int lineNumber = e.getLineNumber();
@@ -287,7 +287,7 @@ namespace com.rennefen.mns.xmlchecker
 	{
 		"org.xml.sax.SAXParseException"
 	})]
-        public override void error(org.xml.sax.SAXParseException e)
+        public override void error(SAXParseException e)
         {
         int column = e.getColumnNumber();
         int lineNumber = e.getLineNumber();
@@ -306,7 +306,7 @@ namespace com.rennefen.mns.xmlchecker
             {
                 // Throwing from the error handler ends xmlReader.parse. The exception is caught
                 // and logged as a system error in parse.
-                throw new org.xml.sax.SAXParseException("Слишком много ошибок! Проверка прекращена.", (org.xml.sax.Locator)null);
+                throw new SAXParseException("Слишком много ошибок! Проверка прекращена.", null);
             }
             this.prevErrorCol = column;
             this.prevErrorRow = lineNumber;
@@ -336,7 +336,7 @@ namespace com.rennefen.mns.xmlchecker
 	{
 		"org.xml.sax.SAXParseException"
 	})]
-        public override void fatalError(org.xml.sax.SAXParseException e)
+        public override void fatalError(SAXParseException e)
         {
             int column = e.getColumnNumber();
             int lineNumber = e.getLineNumber();
@@ -354,7 +354,7 @@ namespace com.rennefen.mns.xmlchecker
         /// </summary>
         public virtual SAXParser getSAXParser(Schema schema)
         {
-        javax.xml.parsers.SAXParserFactory saxParserFactory = javax.xml.parsers.SAXParserFactory.newInstance();
+        SAXParserFactory saxParserFactory = SAXParserFactory.newInstance();
         saxParserFactory.setNamespaceAware(true);
         // A parser built this way validates on its own, without the ValidatorHandler chain used in
         // parse.
@@ -470,11 +470,11 @@ namespace com.rennefen.mns.xmlchecker
             this.saxParser = MNSXMLFile.defaultSAXParser;
             if (this.saxParser == null)
             {
-                javax.xml.parsers.SAXParserFactory factory = javax.xml.parsers.SAXParserFactory.newInstance();
-                ((javax.xml.parsers.SAXParserFactory)factory).setNamespaceAware(true);
+                SAXParserFactory factory = SAXParserFactory.newInstance();
+                factory.setNamespaceAware(true);
                 factory.setFeature("http://xml.org/sax/features/external-general-entities", false);
                 factory.setFeature("http://xml.org/sax/features/external-parameter-entities", false);
-                this.saxParser = ((javax.xml.parsers.SAXParserFactory)factory).newSAXParser();
+                this.saxParser = factory.newSAXParser();
             }
             // This may be null when the form has no script. Every script call below is guarded for
             // that.
