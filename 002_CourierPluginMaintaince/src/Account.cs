@@ -107,7 +107,7 @@ namespace CourierPluginMaintaince
 
             // The settings file is read as Windows-1251 so Cyrillic subscriber names decode
             // correctly.
-            String[] fileData = File.ReadAllLines(path, System.Text.Encoding.GetEncoding(1251));
+            String[] fileData = File.ReadAllLines(path, Encoding.GetEncoding(1251));
             List<Account> accounts = new List<Account>();
 
             bool findInSection = false;

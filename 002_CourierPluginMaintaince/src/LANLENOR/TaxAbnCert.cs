@@ -16,7 +16,7 @@ namespace CourierPluginMaintaince.LANLENOR
         private bool _cryptFlag;
         private int _signFlags;
         private byte[] blob;
-        private System.Security.Cryptography.X509Certificates.X509Certificate2 _cert;
+        private X509Certificate2 _cert;
         private Dictionary<string, string> _subjectData;
         private string _thumbprint;
 
@@ -46,7 +46,7 @@ namespace CourierPluginMaintaince.LANLENOR
         get { return blob; }
         set { blob = value; }
     }
-    public System.Security.Cryptography.X509Certificates.X509Certificate2 Certificate
+    public X509Certificate2 Certificate
     {
         get { return _cert; }
         set { _cert = value; }
@@ -170,11 +170,11 @@ namespace CourierPluginMaintaince.LANLENOR
     /// Replaces Certificate, SubjectData and every holder field at once; a blob the certificate
     /// class cannot read throws before any of them change.
     /// </summary>
-    public System.Security.Cryptography.X509Certificates.X509Certificate2 parseCertFromBlob(byte[] blob)
+    public X509Certificate2 parseCertFromBlob(byte[] blob)
     {
 
         Certificate =
-            new System.Security.Cryptography.X509Certificates.X509Certificate2(blob);
+            new X509Certificate2(blob);
         SubjectData = ASN1Parser.parse(Certificate.Subject);
         FIO = getSubjData("CN");
         Email = getSubjData("E");
