@@ -42,7 +42,7 @@ namespace com.rennefen.mns.xmlchecker
                     this.errorLogger.logError(0, 0, "Значение ИдФайл [" + fileId + "] должно совпадать с именем файла без расширения!");
                 }
 
-                this.schemaFileName = "IU_ZAPR_1_851_01_05_01_01.xsd";
+                this.schemaFileName = MNSXMLFileParser.ION_SCHEMA_NAME;
             }
         }
 
