@@ -90,7 +90,7 @@ namespace com.rennefen.mns.formatchecker.util
 			}
 			// GregorianCalendar months are zero-based, hence month - 1.
 			global::java.util.GregorianCalendar c = new global::java.util.GregorianCalendar(perYear, month - 1, day);
-			return ((global::java.util.Calendar)c).getTime();
+			return c.getTime();
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -219,13 +219,12 @@ namespace com.rennefen.mns.formatchecker.util
 				strMonth = 12;
 			}
 			global::java.util.GregorianCalendar c = new global::java.util.GregorianCalendar(perYear, strMonth - 1, 1);
-			// Calendar field 2 is MONTH and 5 is DAY_OF_MONTH: moving to the first of the next
-			// month and stepping back one day gives the last day of strMonth, so leap years and
-			// 30/31-day months need no table. Example: strMonth 2, year 2024 gives 1 March minus
-			// one day, 29 February 2024.
-			c.add(2, 1);
-			c.add(5, -1);
-			return ((global::java.util.Calendar)c).getTime();
+			// Moving to the first of the next month and stepping back one day gives the last day of
+			// strMonth, so leap years and 30/31-day months need no table. Example: strMonth 2, year
+			// 2024 gives 1 March minus one day, 29 February 2024.
+			c.add(global::java.util.Calendar.MONTH, 1);
+			c.add(global::java.util.Calendar.DAY_OF_MONTH, -1);
+			return c.getTime();
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -262,7 +261,7 @@ namespace com.rennefen.mns.formatchecker.util
 				{
 					// The month is padded to two digits, so "3" with year "2020" gives
 					// "03.2020г.".
-					strResult = new global::java.lang.StringBuilder().append(global::com.rennefen.mns.formatchecker.util.MNSPeriodHelper.addLeadingZeros(percode, 2)).append(".").append(peryear).append("г.").toString();
+					strResult = new global::java.lang.StringBuilder().append(addLeadingZeros(percode, 2)).append(".").append(peryear).append("г.").toString();
 					break;
 				}
 
