@@ -157,14 +157,14 @@ namespace com.rennefen.mns.formatchecker
                     
                 }
             }
-            catch (global::System.Exception ex4)
+            catch (global::System.Exception ex2)
             {
-                java.lang.Exception ex3 = global::IKVM.Runtime.ByteCodeHelper.MapException<java.lang.Exception>(ex4, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
-                if (ex3 == null)
+                java.lang.Exception ex = global::IKVM.Runtime.ByteCodeHelper.MapException<java.lang.Exception>(ex2, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
+                if (ex == null)
                 {
                     throw;
                 }
-                log.add(new MNSFormatError(name, "WRONG_VALUE", "Ошибка в значении реквизита " + name + ": " + ex3.getMessage(), getCurrentLineNum()));
+                log.add(new MNSFormatError(name, "WRONG_VALUE", "Ошибка в значении реквизита " + name + ": " + ex.getMessage(), getCurrentLineNum()));
             }
             // Advances even after a value error, so one bad line does not shift every requisite
             // after it.

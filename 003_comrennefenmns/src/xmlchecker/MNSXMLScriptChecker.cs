@@ -94,9 +94,9 @@ namespace com.rennefen.mns.xmlchecker
                     bufferedReader.close();
                     return hashSet;
                 }
-                catch (global::System.Exception ex2)
+                catch (global::System.Exception ex)
                 {
-                    java.lang.Exception e = global::IKVM.Runtime.ByteCodeHelper.MapException<java.lang.Exception>(ex2, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
+                    java.lang.Exception e = global::IKVM.Runtime.ByteCodeHelper.MapException<java.lang.Exception>(ex, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
                     if (e == null)
                     {
                         throw;
@@ -242,9 +242,9 @@ namespace com.rennefen.mns.xmlchecker
                     org.mozilla.javascript.Context.exit();
                 }
             }
-            catch (global::System.Exception ex2)
+            catch (global::System.Exception ex)
             {
-                java.lang.Exception e = global::IKVM.Runtime.ByteCodeHelper.MapException<java.lang.Exception>(ex2, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
+                java.lang.Exception e = global::IKVM.Runtime.ByteCodeHelper.MapException<java.lang.Exception>(ex, global::IKVM.Runtime.ByteCodeHelper.MapFlags.None);
                 if (e == null)
                 {
                     throw;

@@ -50,9 +50,9 @@ namespace com.rennefen.mns.formatchecker.v300
                 // logged twice, and docNumClaimed keeps its previous value.
                 docNumClaimed = java.lang.Integer.parseInt(docNum);
             }
-            catch (global::System.Exception ex3)
+            catch (global::System.Exception e)
             {
-                if (global::IKVM.Runtime.ByteCodeHelper.MapException<java.lang.Exception>(ex3, global::IKVM.Runtime.ByteCodeHelper.MapFlags.Unused) == null)
+                if (global::IKVM.Runtime.ByteCodeHelper.MapException<java.lang.Exception>(e, global::IKVM.Runtime.ByteCodeHelper.MapFlags.Unused) == null)
                 {
                     throw;
                 }
