@@ -80,13 +80,13 @@ namespace com.rennefen.mns.xmlchecker
                     // The stream uses the platform default charset, so a list file must be written
                     // in that encoding for its values to match.
                     java.io.BufferedReader bufferedReader = new java.io.BufferedReader(new java.io.InputStreamReader(new java.io.FileInputStream(file)));
-                    string text;
-                    for (text = bufferedReader.readLine(); text != null; text = bufferedReader.readLine())
+                    string line;
+                    for (line = bufferedReader.readLine(); line != null; line = bufferedReader.readLine())
                     {
                         // Each line is trimmed before being added, so padded and unpadded forms
                         // count as the same value; blank lines add an empty string to the set.
-                        text = java.lang.String.instancehelper_trim(text);
-                        hashSet.add(text);
+                        line = java.lang.String.instancehelper_trim(line);
+                        hashSet.add(line);
                     }
                     // The set is cached before the reader closes; if close throws, the list stays
                     // cached even though this call returns null.
@@ -275,14 +275,9 @@ namespace com.rennefen.mns.xmlchecker
             java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder(50);
             java.util.List tagChain = xmlFile.getTagChain();
             java.util.Iterator iterator = tagChain.iterator();
-            while (true)
+            while (iterator.hasNext())
             {
-                if (!iterator.hasNext())
-                {
-                    break;
-                }
-                string text = (string)iterator.next();
-                stringBuilder.append(text);
+                stringBuilder.append((string)iterator.next());
                 stringBuilder.append("/");
             }
             return stringBuilder.toString();
@@ -321,14 +316,9 @@ namespace com.rennefen.mns.xmlchecker
             // sName "Сведения" the key is "Файл/Документ/Сведения".
             java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder(50);
             java.util.Iterator iterator = tagChain.iterator();
-            while (true)
+            while (iterator.hasNext())
             {
-                if (!iterator.hasNext())
-                {
-                    break;
-                }
-                string text = (string)iterator.next();
-                stringBuilder.append(text);
+                stringBuilder.append((string)iterator.next());
                 stringBuilder.append("/");
             }
             stringBuilder.append(sName);
@@ -355,14 +345,9 @@ namespace com.rennefen.mns.xmlchecker
             // Same key as the fallback in getTagScript, but with no bare-name lookup first.
             java.lang.StringBuilder stringBuilder = new java.lang.StringBuilder(50);
             java.util.Iterator iterator = tagChain.iterator();
-            while (true)
+            while (iterator.hasNext())
             {
-                if (!iterator.hasNext())
-                {
-                    break;
-                }
-                string text = (string)iterator.next();
-                stringBuilder.append(text);
+                stringBuilder.append((string)iterator.next());
                 stringBuilder.append("/");
             }
             stringBuilder.append(sName);
