@@ -163,10 +163,9 @@ namespace CourierPluginMaintaince
             ListViewItem item;
             foreach (BackupInfo b in backupInfoList)
             {
-                backupInfo = b;
-                item = new ListViewItem(new String[] { backupInfo.type, backupInfo.date.ToString("dd.MM.yyyy HH:mm:ss"), TextUtils.verboseFileSize(backupInfo.size), Path.GetFileName(backupInfo.file) });
-                item.ImageIndex = backupInfo.imgIndex;
-                item.Tag = backupInfo;
+                item = new ListViewItem(new String[] { b.type, b.date.ToString("dd.MM.yyyy HH:mm:ss"), TextUtils.verboseFileSize(b.size), Path.GetFileName(b.file) });
+                item.ImageIndex = b.imgIndex;
+                item.Tag = b;
                 backupList.Items.Add(item);
             }
         }
