@@ -55,15 +55,15 @@ namespace com.rennefen.mns.formatchecker
         {
             // The file must end with exactly "===", then CRLF, then nothing. Each check stops at
             // its first failure, so at most one end error is logged.
-            string ss = reader.readLineCP866();
-            if (ss == null)
+            string line = reader.readLineCP866();
+            if (line == null)
             {
                 log.add(new MNSFormatError("", "WRONG_STRUCT", "Неожиданный конец файла: ожидался маркер ===", reader.getLineNum()));
                 return ;
             }
-            if (!ss.Equals("==="))
+            if (!line.Equals("==="))
             {
-                log.add(new MNSFormatError("", "WRONG_MARKER", "Здесь ожидался маркер ===, обнаружено: " + ss, reader.getLineNum()));
+                log.add(new MNSFormatError("", "WRONG_MARKER", "Здесь ожидался маркер ===, обнаружено: " + line, reader.getLineNum()));
                 return ;
             }
             // The CRLF check runs only after the marker line itself has matched.
@@ -73,10 +73,10 @@ namespace com.rennefen.mns.formatchecker
                 return ;
             }
             // проверить, что по окончании маркера нет данных
-            ss = reader.readLineCP866();
-            if (ss != null)
+            line = reader.readLineCP866();
+            if (line != null)
             {
-                log.add(new MNSFormatError("", "WRONG_STRUCT", "Ожидался конец файла, вместо этого обнаружена строка: '" + ss + "'", reader.getLineNum()));
+                log.add(new MNSFormatError("", "WRONG_STRUCT", "Ожидался конец файла, вместо этого обнаружена строка: '" + line + "'", reader.getLineNum()));
             }
         }
 
@@ -134,10 +134,10 @@ namespace com.rennefen.mns.formatchecker
                 // peek, not read: the per-document checker must see the document's first line
                 // itself. The loop ends at end of input or at the end marker, which checkEndOfFile
                 // then reads.
-                string ss = reader.peekLineCP866();
-                if (ss == null)
+                string line = reader.peekLineCP866();
+                if (line == null)
                     break;
-                if (ss.Equals("==="))
+                if (line.Equals("==="))
                     break;
                 // идет парсинг отдельного полного отдельного "документа"
                 GenericMNSFormChecker docChecker = getDocChecker();
