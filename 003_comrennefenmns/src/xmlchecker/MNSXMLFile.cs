@@ -395,21 +395,21 @@ namespace com.rennefen.mns.xmlchecker
                 {
                     throw new RuntimeException("Ошибка в годе отчетного периода [" + dh.periodYear + "] (должен быть целым числом)");
                 }
-                string s = dh.periodCodeFormatXML;
+                string periodCode = dh.periodCodeFormatXML;
                 // A missing or empty period code is treated as "34".
-                if (s == null || String.instancehelper_length(s) == 0)
+                if (periodCode == null || String.instancehelper_length(periodCode) == 0)
                 {
-                    s = "34";
+                    periodCode = "34";
                 }
                 // Code "50" skips the date-range check of the format version. It is still checked
                 // against the allowed codes below.
-                if (!String.instancehelper_equals(s, "50"))
+                if (!String.instancehelper_equals(periodCode, "50"))
                 {
                     Date periodStart = MNSPeriodHelper.getPeriodStart(dh.getPeriodNum(), dh.getPeriodType(), intThisYear);
                     Date periodEnd = MNSPeriodHelper.getPeriodEnd(dh.getPeriodNum(), dh.getPeriodType(), intThisYear);
                     GenericMNSFormChecker.checkFormatPeriodCommon(periodStart, periodEnd, docSchema, this.mnsFormatCache);
                 }
-                if (!docSchema.isPeriodAllowed(s))
+                if (!docSchema.isPeriodAllowed(periodCode))
                 {
                     string allowed = "";
                     Set allowedPeriods = docSchema.getAllowedPeriods();
