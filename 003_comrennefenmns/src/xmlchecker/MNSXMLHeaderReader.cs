@@ -156,12 +156,12 @@ namespace com.rennefen.mns.xmlchecker
         {
             // A missing attribute becomes "" so that callers can concatenate and test length
             // without null checks.
-            string text = attrs.getValue(attrName);
-            if (text == null)
+            string value = attrs.getValue(attrName);
+            if (value == null)
             {
-                text = "";
+                value = "";
             }
-            return text;
+            return value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
