@@ -54,7 +54,7 @@ namespace com.rennefen.mns.formatchecker.util
 					break;
 				}
 
-				case 99: 
+				case global::com.rennefen.mns.xmlchecker.MNSXML40DocHeader.XML_STUPID_CUSTOM_TYPE: 
 				{
 					// Only codes 54..56 start mid-year; every other type-99 code, including 35..46
 					// and 90..94, starts on 1 January.
@@ -136,7 +136,7 @@ namespace com.rennefen.mns.formatchecker.util
 					break;
 				}
 
-				case 99: 
+				case global::com.rennefen.mns.xmlchecker.MNSXML40DocHeader.XML_STUPID_CUSTOM_TYPE: 
 				{
 					if (perNum == 50)
 					{
@@ -327,7 +327,7 @@ namespace com.rennefen.mns.formatchecker.util
 					break;
 				}
 
-				case 99: 
+				case global::com.rennefen.mns.xmlchecker.MNSXML40DocHeader.XML_STUPID_CUSTOM_TYPE: 
 				{
 					switch (new global::java.lang.Integer(percode).intValue())
 					{
