@@ -25,7 +25,7 @@ namespace CourierPluginMaintaince
         }
 
         /// <summary>
-        /// Режим импорта (ImportOldAccounts.PFRREG_NODE)
+        /// Режим импорта (ImportOldAccounts.PFRREG_MODE)
         /// </summary>
         public int ImportMode
         {

@@ -19,7 +19,7 @@ namespace CourierPluginMaintaince
         /// </summary>
         public const int LANLENOR_MODE = 1;
         public const int ARMNP_MODE = 2;
-        public const int PFRREG_NODE = 3;
+        public const int PFRREG_MODE = 3;
 
         private string path;
         private List<Account> AccList;

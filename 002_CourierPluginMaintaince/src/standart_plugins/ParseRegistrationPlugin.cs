@@ -60,8 +60,7 @@ namespace CourierPluginMaintaince.standart_plugins
             {
 
                 AbonentPFR frm = new AbonentPFR();
-                // PFRREG_NODE is the mode constant for registration files, used as it is named.
-                frm.ImportMode = ImportOldAccounts.PFRREG_NODE;
+                frm.ImportMode = ImportOldAccounts.PFRREG_MODE;
                 frm.ShowDialog();
             }
             
