@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Courier.NET.DB;
 using Courier.NET.engine;
@@ -54,6 +55,11 @@ namespace Tests
                 else { extra.Add(top.Text); top.BeginInvoke((Action)top.Close); }
             };
             timer.Start();
+            // Mono's file dialog opens in the folder it last used (~/.mono/mwf_config) and first shows a message
+            // when that folder is gone, so the dialogs start in the test folder
+            typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig")
+                .GetMethod("SetValue", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                .Invoke(null, new object[] { "FileDialog", "LastFolder", Dir });
             StringWriter output = new StringWriter();
             try { CourierHost.Program.Run(args, output); }
             finally { timer.Dispose(); }
